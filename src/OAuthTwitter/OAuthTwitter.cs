@@ -11,6 +11,11 @@ using OAuth;
 namespace OAuthTwitter
 {
     /// <summary>
+    /// 非同期リクエストの完了通知（HTTPステータス, 応答本文, 呼び出し元の引数）
+    /// </summary>
+    public delegate void WebPostRequestCallback(int status, string body, object _params);
+
+    /// <summary>
     /// Signs requests with the consumer and token credentials held here, using GenerateNonce,
     /// GenerateTimeStamp, GenerateSignature and UrlEncode from OAuthBase. One set of rate-limit
     /// fields is shared by all calls, and the last 200 response that carries the headers sets them.

@@ -812,20 +812,20 @@ namespace Twitter
             if (_tu.id != "")
             {
                 xtw.WriteStartElement(_block_name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "id", _tu.id);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "name", _tu.name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "screen_name", _tu.screen_name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "location", _tu.location);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "description", _tu.description);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "profile_image_url", _tu.profile_image_url);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "url", _tu.url);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "id", _tu.id);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "name", _tu.name);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "screen_name", _tu.screen_name);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "location", _tu.location);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "description", _tu.description);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "profile_image_url", _tu.profile_image_url);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "url", _tu.url);
                 // Always has a value, so protected is always present.
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "protected", _tu.is_protected ? "true" : "false");
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "followers_count", _tu.followers_count);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "friends_count", _tu.friends_count);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "favourites_count", _tu.favourites_count);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "time_zone", _tu.time_zone);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "statuses_count", _tu.statuses_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "protected", _tu.is_protected ? "true" : "false");
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "followers_count", _tu.followers_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "friends_count", _tu.friends_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "favourites_count", _tu.favourites_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "time_zone", _tu.time_zone);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "statuses_count", _tu.statuses_count);
                 xtw.WriteEndElement();
             }
         }
@@ -834,16 +834,16 @@ namespace Twitter
             if (_list.id != "")
             {
                 xtw.WriteStartElement(_block_name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "id", _list.id);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "mode", _list.mode);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "name", _list.name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "full_name", _list.full_name);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "description", _list.description);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "member_count", _list.member_count);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "subscriber_count", _list.subscriber_count);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "uri", _list.url);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "slug", _list.slug);
-                Twitter.Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "following", _list.following ? "true" : "false");
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "id", _list.id);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "mode", _list.mode);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "name", _list.name);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "full_name", _list.full_name);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "description", _list.description);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "member_count", _list.member_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "subscriber_count", _list.subscriber_count);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "uri", _list.url);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "slug", _list.slug);
+                Util.XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "following", _list.following ? "true" : "false");
                 WriteUserInfoXml(xtw, _list.user, "user");
                 xtw.WriteEndElement();
             }

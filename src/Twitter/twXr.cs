@@ -119,4 +119,27 @@ namespace Twitter
         public string slug = "";
         public TwitterUser user = new TwitterUser();
     }
+    public class TwitterUser
+    {
+        public string id = "";
+        public string name = "";
+        public string screen_name = "";
+        public string location = "";
+        public string description = "";
+        public string profile_image_url = "";
+        public string url = "";
+        public bool is_protected;
+        public string followers_count = "";
+        public string friends_count = "";
+        public string favourites_count = "";
+        public string statuses_count = "";
+        public string listed_count = "";
+        public string time_zone = "";
+        /// <summary>
+        /// 最新の発言（ユーザー情報に含まれる status）
+        /// </summary>
+        public string status_id = "";
+        public string status_text = "";
+        public string status_created_at = "";
+    }
 }

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Text;
 using System.Drawing;
 using System.Collections;
-using twitterapitest.Util;
+using Util;
 
 namespace twitterapitest
 {
