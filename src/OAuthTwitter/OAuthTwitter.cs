@@ -135,6 +135,21 @@ namespace OAuthTwitter
         public double x_ratelimit_reset = 0;
         #endregion
 
+        #region 接続先
+        /// <summary>
+        /// 接続先の差し替え（App.config の appSettings "api_root"）。空なら元の URL のまま
+        /// </summary>
+        public static string api_root = System.Configuration.ConfigurationManager.AppSettings["api_root"];
+        /// <summary>
+        /// api_root が設定されていれば https://host/path?query を api_root/host/path?query にする
+        /// </summary>
+        public static string MapUrl(string _url)
+        {
+            if (String.IsNullOrEmpty(api_root)) return _url;
+            return api_root.TrimEnd('/') + "/" + _url.Substring(_url.IndexOf("://") + 3);
+        }
+        #endregion
+
         #region メソッド取得
         /// <summary>
         /// HTTPリクエスト時に使用するメソッドを表します。
@@ -187,7 +202,7 @@ namespace OAuthTwitter
 
             // A malformed URL throws here, outside the try below, so the exception reaches the
             // caller instead of becoming a status code.
-            Uri uri = new Uri(_url);
+            Uri uri = new Uri(MapUrl(_url));
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
 
@@ -274,7 +289,7 @@ namespace OAuthTwitter
             }
             // Same rule as OAuthGetStream: a malformed URL throws here, outside the try, and
             // reaches the caller.
-            Uri uri = new Uri(url);
+            Uri uri = new Uri(MapUrl(url));
 
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
@@ -448,7 +463,7 @@ namespace OAuthTwitter
 
             // This is before the try, so a malformed URL throws on this thread and the callback is
             // never invoked.
-            Uri uri = new Uri(url);
+            Uri uri = new Uri(MapUrl(url));
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
 
@@ -601,7 +616,7 @@ namespace OAuthTwitter
                     url += "?";
                 url += postData;
             }
-            Uri uri = new Uri(url);
+            Uri uri = new Uri(MapUrl(url));
 
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
@@ -734,7 +749,7 @@ namespace OAuthTwitter
                     url += "?";
                 url += postData;
             }
-            Uri uri = new Uri(url);
+            Uri uri = new Uri(MapUrl(url));
 
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
@@ -859,7 +874,7 @@ namespace OAuthTwitter
                     url += "?";
                 url += normParams;
             }
-            Uri uri = new Uri(url);
+            Uri uri = new Uri(MapUrl(url));
             string nonce = this.GenerateNonce();
             string timeStamp = this.GenerateTimeStamp();
 
