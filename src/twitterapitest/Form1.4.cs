@@ -186,7 +186,7 @@ namespace twitterapitest
             }
             try
             {
-                WebRequest _web_req = WebRequest.Create(_request_str);
+                WebRequest _web_req = WebRequest.Create(OAuthTwitter.oAuthTwitter.MapUrl(_request_str));
                 _web_req.ContentType = "application/x-www-form-urlencoded";
                 _web_req.Method = "GET";
                 WebResponse _web_res = _web_req.GetResponse();
@@ -276,7 +276,7 @@ namespace twitterapitest
             String _return_url = _url;
             try
             {
-                WebRequest _web_req = WebRequest.Create(_request_str);
+                WebRequest _web_req = WebRequest.Create(OAuthTwitter.oAuthTwitter.MapUrl(_request_str));
                 _web_req.ContentType = "application/x-www-form-urlencoded";
                 _web_req.Method = "GET";
                 WebResponse _web_res = _web_req.GetResponse();
@@ -696,7 +696,7 @@ namespace twitterapitest
                     {
                         File.Delete("icon_cache\\" + icon_name);
                     }
-                    System.Drawing.Bitmap org = new System.Drawing.Bitmap(wc.OpenRead(((System.Collections.ArrayList)_params)[2].ToString()));
+                    System.Drawing.Bitmap org = new System.Drawing.Bitmap(wc.OpenRead(OAuthTwitter.oAuthTwitter.MapUrl(((System.Collections.ArrayList)_params)[2].ToString())));
                     // Every icon is rescaled to 48x48 with bicubic interpolation before it is
                     // cached.
                     System.Drawing.Bitmap conv = new System.Drawing.Bitmap(48, 48);
