@@ -832,7 +832,7 @@ namespace twitterapitest
         // OAuth 認証で twitpic 投稿するバージョン
         // image mime は固定
         string k_boundary = Guid.NewGuid().ToString();
-        string k_url = "http://api.twitpic.com/1/uploadAndPost.xml";
+        string k_url = oAuthTwitter.MapUrl("http://api.twitpic.com/1/uploadAndPost.xml");
 
         // リ クエストの生成
         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(k_url);
