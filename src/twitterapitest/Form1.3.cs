@@ -13,13 +13,10 @@ using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using TwitterUserData;
 using TwitterTimeLine;
-using TwitterXMLIO;
 using Twitter;
-using HttpProxyHatena;
 using OAuthTwitter;
 using System.Web.Script.Serialization;
 using System.Security.Cryptography;
-using twksr_db;
 
 namespace twitterapitest
 {

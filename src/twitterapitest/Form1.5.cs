@@ -6,12 +6,8 @@ using System.Threading;
 using System.Web;
 using System.Security.Cryptography;
 using System.Media;
-using oauth;
-using Commons;
 using Twitter;
 using TwitterTimeLine;
-using PostTweetDlg;
-using TwitterStream;
 
 namespace twitterapitest
 {

@@ -9,21 +9,9 @@ using System.Threading;
 using System.Web;
 using Microsoft.Win32;
 using Twitter;
-using TwitterAvatar;
 using TwitterTimeLine;
 using OAuthTwitter;
-using TWTTS;
-using Splitter;
-using TwitterURLShorten;
-using TwitterProfileImage;
-using SearchTextData;
-using TSMenuStrip;
 using TwitterUserData;
-using ListViewColumnManager;
-using ListViewSorter;
-using TwitterTabData;
-using TwitterEmoji;
-using UpdatePosting;
 
 namespace twitterapitest
 {

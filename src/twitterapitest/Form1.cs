@@ -12,6 +12,12 @@ namespace twitterapitest
 	/// </summary>
 	public partial class Form1 : System.Windows.Forms.Form
 	{
+		public Form1()
+		{
+			// Windows フォーム デザイナ サポートに必要です。
+			InitializeComponent();
+		}
+
 		//*****************************
 		//*ユーザーリスト関連
 		//*****************************
