@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Twitter;
+using TwitterTimeLine;
 using Xunit;
 
 namespace twitterapitest.Tests
@@ -13,6 +14,11 @@ namespace twitterapitest.Tests
         static T Ctl<T>(Form f, string name) where T : Control
         {
             return (T)f.Controls.Find(name, true)[0];
+        }
+
+        static T Field<T>(Form f, string name)
+        {
+            return (T)f.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
         }
 
         // 呼び出し側と同じく ShowDialog で開き、表示されたら入力してボタンを押す
@@ -100,6 +106,86 @@ namespace twitterapitest.Tests
             dlg = new OpenUrlForm(new ArrayList { "/bin/true", "/nonexistent/no_such_program" });
             r = Run(dlg, delegate { }, "btn_open");
             Assert.Equal(DialogResult.Abort, r);
+        }
+
+        [Fact]
+        public void OptionDialogEditsACopyAndHandsItBackOnOk()
+        {
+            OptionSet options = new OptionSet();
+            options.login_user_id = "alice";
+            options.get_timeline_interval = 90;
+            options.timeline_ng_word.Add("spam");
+            options.notify_reply.list_log_count = 300;
+            options.notify_custom.Add(new NotifySoundOption());
+            TimeLineFilter f1 = new TimeLineFilter();
+            f1.name = "tab1";
+            f1.notify.list_log_count = 111;
+            TimeLineFilter f2 = new TimeLineFilter();
+            f2.name = "tab2";
+            f2.notify.image_index = 2;
+            ArrayList filters = new ArrayList { f1, f2 };
+
+            OptionDialog dlg = new OptionDialog(options, filters);
+            DialogResult r = Run(dlg, delegate
+            {
+                Assert.Equal("alice", Field<TextBox>(dlg, "txt_login_user_id").Text);
+                Assert.Equal(90m, Field<NumericUpDown>(dlg, "num_get_timeline_interval").Value);
+                Assert.Equal("spam", Field<TextBox>(dlg, "txt_timeline_ng_word").Text);
+                ListBox lb = Field<ListBox>(dlg, "lb_notify");
+                Assert.Equal(new object[] { "タイムライン", "返信", "発言履歴", "お気に入り", "ダイレクトメッセージ", "キーワード検索", "イベント", "tab1", "tab2" },
+                    new ArrayList(lb.Items).ToArray());
+
+                Field<TextBox>(dlg, "txt_login_user_id").Text = " bob ";
+                Field<TextBox>(dlg, "txt_login_password").Text = "secret";
+                Field<CheckBox>(dlg, "chk_auto_connect").Checked = true;
+                Field<CheckBox>(dlg, "chk_user_stream_enable").Checked = true;
+                Field<NumericUpDown>(dlg, "num_get_timeline_interval").Value = 120;
+                Field<TextBox>(dlg, "txt_timeline_ng_word").Text = "foo bar\r\n\r\nbaz";
+                Field<ComboBox>(dlg, "cb_list_type").SelectedIndex = 2;
+                Field<ComboBox>(dlg, "cb_list_doubleclick").SelectedIndex = 4;
+                Field<Button>(dlg, "btn_fontcolor_reply").BackColor = Color.Green;
+
+                lb.SelectedIndex = 1;
+                Assert.Equal(300m, Field<NumericUpDown>(dlg, "num_notify_list_log_count").Value);
+                Assert.False(Field<ComboBox>(dlg, "cb_notify_image_index").Enabled);
+                Field<NumericUpDown>(dlg, "num_notify_list_log_count").Value = 400;
+                Field<CheckBox>(dlg, "chk_notify_baloon").Checked = false;
+                lb.SelectedIndex = 8;
+                Assert.Equal(3, Field<ComboBox>(dlg, "cb_notify_image_index").SelectedIndex);
+                Field<ComboBox>(dlg, "cb_notify_image_index").SelectedIndex = 5;
+                Field<TextBox>(dlg, "txt_notify_sound").Text = "a.wav";
+            }, "btn_ok");
+
+            Assert.Equal(DialogResult.OK, r);
+            // 呼び出し側の設定とタブの通知設定はそのまま
+            Assert.Equal("alice", options.login_user_id);
+            Assert.Equal(90, options.get_timeline_interval);
+            Assert.Equal(2, f2.notify.image_index);
+            Assert.Equal("", f2.notify.notify_sound);
+
+            // Form1.ShowOptionDialog と同じく反映する
+            bool stream_changed = options.user_stream_enable != dlg.options.user_stream_enable;
+            options.Copy(dlg.options);
+            for (int i = 0; i < filters.Count; i++)
+            {
+                ((TimeLineFilter)filters[i]).notify.Copy((NotifySoundOption)dlg.options.notify_custom[i]);
+            }
+
+            Assert.True(stream_changed);
+            Assert.Equal("bob", options.login_user_id);
+            Assert.Equal("secret", options.login_password);
+            Assert.True(options.auto_connect);
+            Assert.Equal(120, options.get_timeline_interval);
+            Assert.Equal(new object[] { "foo bar", "baz" }, options.timeline_ng_word.ToArray());
+            Assert.Equal(2, options.list_type);
+            Assert.Equal(4, options.list_doubleclick);
+            Assert.Equal(Color.Green.ToArgb(), options.fontcolor_reply.ToArgb());
+            Assert.Equal(400, options.notify_reply.list_log_count);
+            Assert.False(options.notify_reply.baloon);
+            Assert.Equal(2, options.notify_custom.Count);
+            Assert.Equal(111, f1.notify.list_log_count);
+            Assert.Equal(4, f2.notify.image_index);
+            Assert.Equal("a.wav", f2.notify.notify_sound);
         }
     }
 }
