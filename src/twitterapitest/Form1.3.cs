@@ -144,6 +144,7 @@ namespace twitterapitest
         friend_timeline.Remove(_params.ToString());
         timeline_archives.Remove(_params.ToString());
         timeline_favorites.Remove(_params.ToString());
+        timeline_replies.Remove(_params.ToString());
         bool is_not_read;
         // is_not_read reports whether the removed row was unread. In that case the tab's unread
         // counter and its caption are reduced.
@@ -155,6 +156,12 @@ namespace twitterapitest
         }
         TimeLineListViewDeleteStatusById(lv_archives, _params.ToString(), out is_not_read);
         TimeLineListViewDeleteStatusById(lv_favorite, _params.ToString(), out is_not_read);
+        TimeLineListViewDeleteStatusById(lv_replies, _params.ToString(), out is_not_read);
+        if (is_not_read)
+        {
+          timeline_replies.NotReadCountMinus(1);
+          StaticTabPageCaptionCheck(1);
+        }
         // The unread flag checked next comes from this call only. It is applied to filter[0]'s
         // counter and to static tab 5.
         TimeLineListViewDeleteStatusById(lv_free_keyword, _params.ToString(), out is_not_read);
@@ -197,6 +204,7 @@ namespace twitterapitest
       friend_timeline.Remove(_status_id);
       timeline_archives.Remove(_status_id);
       timeline_favorites.Remove(_status_id);
+      timeline_replies.Remove(_status_id);
       bool is_not_read;
       TimeLineListViewDeleteStatusById(lv_friend_tl, _status_id, out is_not_read);
       if (is_not_read)
@@ -206,6 +214,12 @@ namespace twitterapitest
       }
       TimeLineListViewDeleteStatusById(lv_archives, _status_id, out is_not_read);
       TimeLineListViewDeleteStatusById(lv_favorite, _status_id, out is_not_read);
+      TimeLineListViewDeleteStatusById(lv_replies, _status_id, out is_not_read);
+      if (is_not_read)
+      {
+        timeline_replies.NotReadCountMinus(1);
+        StaticTabPageCaptionCheck(1);
+      }
       TimeLineListViewDeleteStatusById(lv_free_keyword, _status_id, out is_not_read);
       if (is_not_read)
       {
@@ -252,6 +266,15 @@ namespace twitterapitest
         {
           if (_params.ToString() == lvi.SubItems[0].Text)
           {
+            // 未読の場合、カウンタを減らす
+            if (lvi.SubItems[8].Text != "")
+            {
+              if (0 < dm_not_read_count)
+              {
+                dm_not_read_count--;
+              }
+              StaticTabPageCaptionCheck(4);
+            }
             lv_directmessage.Items.Remove(lvi);
             // Leaving the loop right after Remove is required. Changing the collection while it is
             // being enumerated would invalidate the enumerator.

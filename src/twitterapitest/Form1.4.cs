@@ -127,12 +127,13 @@ namespace twitterapitest
                 // The row is removed by _user_id even when the call went through the screen name.
                 // With an id of "0" or "" the removal key is that value.
                 this.RemoveUserListItem(_user_id);
-                // The screen name is copied out first because user_show overwrites my_data through
-                // its out parameter. The refreshed counts are shown only on a 200.
+                // The refreshed own data replaces my_data only on a 200.
                 string _ref_string = this.my_data.screen_name;
-                int _stat = this.ta.user_show(_ref_string, out this.my_data);
+                Twitter.TwitterUser _my_data;
+                int _stat = this.ta.user_show(_ref_string, out _my_data);
                 if (200 == _stat)
                 {
+                    this.my_data = _my_data;
                     this.MyStatusUpdate(this.my_data);
                 }
             }
@@ -287,10 +288,7 @@ namespace twitterapitest
                     // lazy .*? stops at the first closing tag.
                     Regex _r = new Regex("<longUrl>(?<ret_url>.*?)</longUrl>");
                     Match _m = _r.Match(_line);
-                    // Groups.Count is at least 2 even when there is no match, because the pattern
-                    // has one named group. A failed match then gives an empty Value, not the input
-                    // URL.
-                    if (_m.Groups.Count >= 2)
+                    if (_m.Success)
                     {
                         _return_url = _m.Groups[1].Value;
                     }

@@ -176,10 +176,7 @@ namespace twitterapitest
 											if (cnt > 0) {
 												object[] tpcapchk_para1 = {cnt - 1};
 												this.Invoke(tpcap_chk2, tpcapchk_para1);
-												// User filters are also governed by
-												// notify_search.notify_icon_count, not by their own
-												// notify settings.
-												if (options.notify_search.notify_icon_count) {
+												if (((Filter)filter[cnt]).filter.notify.notify_icon_count) {
 													SetNotifyIconInfoDelegate si = new SetNotifyIconInfoDelegate(this.SetNotifyIconInfo);
 													object[] para = {((Filter)filter[cnt]).filter.name + "新着 " + ((Filter)filter[cnt]).timeline.not_read_count.ToString() + " 件", ((Filter)filter[cnt]).timeline.not_read_count};
 													this.Invoke(si, para);
@@ -272,9 +269,8 @@ namespace twitterapitest
 						else {
 							StatusPush("新着 Reply チェック開始...");
 							apiresult = ta.mentions(first ? options.get_reply_count_first : options.get_reply_count, ref atl);
-							// apiresult keeps only the second call's status, so a failure of
-							// mentions alone still counts as 200 here.
-							apiresult = ta.retweetes_of_me(first ? options.get_reply_count_first : options.get_reply_count, ref atl);
+							if (apiresult == 200)
+								apiresult = ta.retweetes_of_me(first ? options.get_reply_count_first : options.get_reply_count, ref atl);
 						}
 						TwitterUtil.FilterTimeLine(ref atl, my_data.id, options.timeline_ng_word, options.timeline_filter_source, options.not_recv_retweet);
 						if (apiresult == 200) {

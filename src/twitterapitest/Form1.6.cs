@@ -110,7 +110,7 @@ namespace twitterapitest
 												// User tabs are numbered from zero after the
 												// built-in entry, so tab index = filter index - 1.
 												Invoke(dglcp, new object[] { li - 1 });
-												if (options.notify_search.notify_icon_count)
+												if (((Filter)filter[li]).filter.notify.notify_icon_count)
 												{
 													SetNotifyIconInfoDelegate dglsn = new SetNotifyIconInfoDelegate(SetNotifyIconInfo);
 													Invoke(dglsn, new object[] { ((Filter)filter[li]).filter.name + "新着 " + ((Filter)filter[li]).timeline.not_read_count + " 件",((Filter)filter[li]).timeline.not_read_count });
@@ -258,7 +258,7 @@ namespace twitterapitest
 												{
 													TabPageCaptionDelegate dglcp = new TabPageCaptionDelegate(UserTabPageCaptionCheck);
 													Invoke(dglcp, new object[] { li - 1 });
-													if (options.notify_search.notify_icon_count)
+													if (((Filter)filter[li]).filter.notify.notify_icon_count)
 													{
 														SetNotifyIconInfoDelegate dglsn = new SetNotifyIconInfoDelegate(SetNotifyIconInfo);
 														Invoke(dglsn, new object[] { ((Filter)filter[li]).filter.name + "新着 " + ((Filter)filter[li]).timeline.not_read_count + " 件", ((Filter)filter[li]).timeline.not_read_count });
@@ -737,9 +737,9 @@ namespace twitterapitest
 						case WebExceptionStatus.Timeout:
 							StatusPush("UserStream ネットワークエラー: " + TwAPIReturnCodeString(-1)); break;
 						default:
-							// Other statuses are reported by their HTTP status code, which assumes
-							// the exception carries an HTTP response.
-							StatusPush("UserStream ネットワークエラー: " + TwAPIReturnCodeString((int)((HttpWebResponse)webex.Response).StatusCode)); break;
+							// Other statuses are reported by their HTTP status code, or 0 when no
+							// response came with the exception.
+							StatusPush("UserStream ネットワークエラー: " + TwAPIReturnCodeString((webex.Response is HttpWebResponse) ? (int)((HttpWebResponse)webex.Response).StatusCode : 0)); break;
 					}
 					// Retry only while the app is running and streaming is still enabled.
 					// Otherwise the do-while ends.

@@ -167,8 +167,7 @@ namespace twitterapitest
 					{
 						if (reload_main_timeline == false)
 						{
-							// This spins without sleeping until next_get is reached, so the check
-							// above is repeated as fast as the thread can run.
+							Thread.Sleep(100);
 							continue;
 						}
 					}
@@ -447,7 +446,7 @@ namespace twitterapitest
 								if (i > 0)
 								{
 									//色んな通知酷過ぎる
-									if (options.notify_search.notify_icon_count == true)
+									if (((Filter)filter[i]).filter.notify.notify_icon_count == true)
 									{
 										SetNotifyIconInfoDelegate pSetNotifyIconInfo = new SetNotifyIconInfoDelegate(SetNotifyIconInfo);
 										Invoke(pSetNotifyIconInfo,
@@ -938,11 +937,13 @@ namespace twitterapitest
 				{
 					Int32 ret;
 					Int32 index;
+					Int32 followed = 0;
 					foreach ( string user_id in ((ArrayList)_user_id_list) )
 					{
 						ret = ta.friendships_create(user_id);
 						if (ret == 200)
 						{
+							followed++;
 							index = userlist.Search(user_id);
 							if (index >= 0)
 							{
@@ -976,9 +977,7 @@ namespace twitterapitest
 					Invoke(new VoidDelegate(UpdateTimeLineFollowStatus));
 
 					UpdateFollowingCountDelegate pfollowing = new UpdateFollowingCountDelegate(UpdateFollowingCount);
-					// The following count is raised by the size of the whole list, even if the
-					// batch stopped early.
-					Invoke(pfollowing, new object[] { ((ArrayList)_user_id_list).Count });
+					Invoke(pfollowing, new object[] { followed });
 
 					Invoke(new VoidDelegate(this.lv_user_list.Refresh));
 

@@ -691,7 +691,7 @@ namespace twitterapitest
 				cb_user_filter.Enabled = true;
 				txt_user_filter.Enabled = true;
 				e.Handled = true;
-				lv_free_keyword.Focus();
+				lv_user_list.Focus();
 			}
 			else if (e.Control && e.KeyCode == Keys.A) {
 				txt_user_filter.SelectAll();
@@ -735,7 +735,7 @@ namespace twitterapitest
 			}
 			cb_user_filter.Enabled = true;
 			txt_user_filter.Enabled = true;
-			lv_free_keyword.Focus();
+			lv_user_list.Focus();
 		}
 #endregion // "Event Handler
 	}

@@ -49,7 +49,7 @@ namespace twitterapitest
                                     // This loop keeps the newly focused row as the only selection.
                                     // Without it, the rows that were selected before would stay
                                     // selected alongside it.
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != i) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -64,7 +64,7 @@ namespace twitterapitest
 
                             ((ListView)sender).Items[0].Focused = true;
                             ((ListView)sender).Items[0].Selected = true;
-                            for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                 if(((ListView)sender).SelectedIndices[j] != 0) {
                                     ((ListView)sender).SelectedItems[j].Selected = false;
                                 }
@@ -74,7 +74,7 @@ namespace twitterapitest
                         } else {
                             ((ListView)sender).Items[0].Focused = true;
                             ((ListView)sender).Items[0].Selected = true;
-                            for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                 if(((ListView)sender).SelectedIndices[j] != 0) {
                                     ((ListView)sender).SelectedItems[j].Selected = false;
                                 }
@@ -96,7 +96,7 @@ namespace twitterapitest
                                     ((ListView)sender).Items[i].Focused = true;
                                     ((ListView)sender).Items[i].Selected = true;
                                     ((ListView)sender).EnsureVisible(i);
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != i) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -109,7 +109,7 @@ namespace twitterapitest
 
                             ((ListView)sender).Items[((ListView)sender).Items.Count-1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).Items.Count-1].Selected = true;
-                            for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                 if(((ListView)sender).SelectedIndices[j] != ((ListView)sender).Items.Count-1) {
                                     ((ListView)sender).SelectedItems[j].Selected = false;
                                 }
@@ -119,7 +119,7 @@ namespace twitterapitest
                         } else {
                             ((ListView)sender).Items[((ListView)sender).Items.Count-1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).Items.Count-1].Selected = true;
-                            for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                 if(((ListView)sender).SelectedIndices[j] != ((ListView)sender).Items.Count-1) {
                                     ((ListView)sender).SelectedItems[j].Selected = false;
                                 }
@@ -264,7 +264,7 @@ namespace twitterapitest
                                     // Otherwise the selection is left untouched, but the key is
                                     // still consumed.
                                     if(is_found) {
-                                        for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                        for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                             if(((ListView)sender).SelectedIndices[j] != cur) {
                                                 ((ListView)sender).SelectedItems[j].Selected = false;
                                             }
@@ -282,7 +282,7 @@ namespace twitterapitest
                                     int idx = ((ListView)sender).SelectedIndices[0]-1;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]-1].Focused = true;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]-1].Selected = true;
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != idx) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -337,7 +337,7 @@ namespace twitterapitest
                                 }
 
                                 if(is_found) {
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != cur) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -352,7 +352,7 @@ namespace twitterapitest
                                 int idx = ((ListView)sender).SelectedIndices[0]+1;
                                 ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]+1].Focused = true;
                                 ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]+1].Selected = true;
-                                for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                     if(((ListView)sender).SelectedIndices[j] != idx) {
                                         ((ListView)sender).SelectedItems[j].Selected = false;
                                     }
@@ -407,7 +407,7 @@ namespace twitterapitest
                         // key repeatedly cycles through the names that start with that character.
                         // With nothing selected, it starts at 0.
                         cur_index = ((ListView)sender).SelectedIndices[0] + 1;
-                        if(cur_index >= ((ListView)sender).Items.Count - 1) {
+                        if(cur_index >= ((ListView)sender).Items.Count) {
                             cur_index = 0;
                         }
                     }
@@ -475,7 +475,7 @@ namespace twitterapitest
                                     int idx = ((ListView)sender).SelectedIndices[0]-1;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]-1].Focused = true;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]-1].Selected = true;
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != idx) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -497,7 +497,7 @@ namespace twitterapitest
                                     int idx = ((ListView)sender).SelectedIndices[0]+1;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]+1].Focused = true;
                                     ((ListView)sender).Items[((ListView)sender).SelectedIndices[0]+1].Selected = true;
-                                    for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                                         if(((ListView)sender).SelectedIndices[j] != idx) {
                                             ((ListView)sender).SelectedItems[j].Selected = false;
                                         }
@@ -514,7 +514,7 @@ namespace twitterapitest
                     if(((ListView)sender).Items.Count > 0) {
                         ((ListView)sender).Items[0].Focused = true;
                         ((ListView)sender).Items[0].Selected = true;
-                        for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                        for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                             if(((ListView)sender).SelectedIndices[j] != 0) {
                                 ((ListView)sender).SelectedItems[j].Selected = false;
                             }
@@ -528,7 +528,7 @@ namespace twitterapitest
                     if(((ListView)sender).Items.Count > 0) {
                         ((ListView)sender).Items[((ListView)sender).Items.Count-1].Focused = true;
                         ((ListView)sender).Items[((ListView)sender).Items.Count-1].Selected = true;
-                        for(int j=0; j<((ListView)sender).SelectedItems.Count; j++) {
+                        for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--) {
                             if(((ListView)sender).SelectedIndices[j] != ((ListView)sender).Items.Count-1) {
                                 ((ListView)sender).SelectedItems[j].Selected = false;
                             }

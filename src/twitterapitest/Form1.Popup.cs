@@ -689,9 +689,9 @@ namespace twitterapitest
 						// status line.
 						if (rep_code == 200)
 						{
-							// Looks the user up by column 1 even when the unfollow went to the
-							// retweeted user in column 11.
-							int user_list_index = userlist.Search(popup_source_listview.SelectedItems[0].SubItems[1].Text); //id
+							// A retweet row's unfollow went to the retweeted user in column 11.
+							string unfollow_id = popup_source_listview.SelectedItems[0].SubItems[popup_source_listview.SelectedItems[0].SubItems[10].Text != "" ? 11 : 1].Text;
+							int user_list_index = userlist.Search(unfollow_id); //id
 							if (user_list_index >= 0)
 							{
 								// Only the "following" part of the state is cleared: 3 becomes 2
@@ -705,7 +705,7 @@ namespace twitterapitest
 									((TwitterUserData.TwitterUserInfo)userlist.user_list[user_list_index]).follow_stat = 0;
 								}
 							}
-							SyncUserListItem(userlist, popup_source_listview.SelectedItems[0].SubItems[1].Text, false); //id
+							SyncUserListItem(userlist, unfollow_id, false); //id
 							UpdateTimeLineFollowStatus();
 							UpdateFollowingCount(-1);
 							lv_user_list.Refresh();

@@ -290,9 +290,7 @@ namespace twitterapitest
 					popup_dm_open_url.Enabled = false;
 				}
 			}else{
-				// With nothing selected this item is enabled, although clicking it then does
-				// nothing because the handler needs a selection.
-				popup_dm_open_url.Enabled = true;
+				popup_dm_open_url.Enabled = false;
 			}
 
 			if(lv_directmessage.SelectedItems.Count > 0){

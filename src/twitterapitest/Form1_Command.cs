@@ -53,12 +53,12 @@ namespace twitterapitest
             }
             if (keyData == (Keys.D9 | Keys.Control))
             {
-                if (tab_timeline.TabCount >= 8) this.tab_timeline.SelectedIndex = 8;
+                if (tab_timeline.TabCount >= 9) this.tab_timeline.SelectedIndex = 8;
                 return true;
             }
             if (keyData == (Keys.D0 | Keys.Control))
             {
-                if (tab_timeline.TabCount >= 8)
+                if (tab_timeline.TabCount >= 9)
                 {
                     if (tab_timeline.SelectedIndex < 8)
                     {
@@ -232,7 +232,7 @@ namespace twitterapitest
                             }
                             if (selected)
                             {
-                                for (int i = 0; i < ((ListView)sender).SelectedItems.Count; i++)
+                                for (int i = ((ListView)sender).SelectedItems.Count - 1; i >= 0; i--)
                                 {
                                     if (((ListView)sender).SelectedIndices[i] != startpos)
                                     {
@@ -250,7 +250,7 @@ namespace twitterapitest
                             int change = ((ListView)sender).SelectedIndices[0] - 1;
                             ((ListView)sender).Items[((ListView)sender).SelectedIndices[0] - 1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).SelectedIndices[0] - 1].Selected = true;
-                            for (int i = 0; i < ((ListView)sender).SelectedItems.Count; i++)
+                            for (int i = ((ListView)sender).SelectedItems.Count - 1; i >= 0; i--)
                             {
                                 if (((ListView)sender).SelectedIndices[i] != change)
                                 {
@@ -307,7 +307,7 @@ namespace twitterapitest
                             }
                             if (selected)
                             {
-                                for (int i = 0; i < ((ListView)sender).SelectedItems.Count; i++)
+                                for (int i = ((ListView)sender).SelectedItems.Count - 1; i >= 0; i--)
                                 {
                                     if (((ListView)sender).SelectedIndices[i] != startpos)
                                     {
@@ -324,7 +324,7 @@ namespace twitterapitest
                             int change = ((ListView)sender).SelectedIndices[0] + 1;
                             ((ListView)sender).Items[((ListView)sender).SelectedIndices[0] + 1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).SelectedIndices[0] + 1].Selected = true;
-                            for (int i = 0; i < ((ListView)sender).SelectedItems.Count; i++)
+                            for (int i = ((ListView)sender).SelectedItems.Count - 1; i >= 0; i--)
                             {
                                 if (((ListView)sender).SelectedIndices[i] != change)
                                 {
@@ -349,7 +349,7 @@ namespace twitterapitest
                                     ((ListView)sender).Items[i].Focused = true;
                                     ((ListView)sender).Items[i].Selected = true;
                                     ((ListView)sender).EnsureVisible(i);
-                                    for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                                     {
                                         if (((ListView)sender).SelectedIndices[j] != i)
                                         {
@@ -364,7 +364,7 @@ namespace twitterapitest
 
                             ((ListView)sender).Items[0].Focused = true;
                             ((ListView)sender).Items[0].Selected = true;
-                            for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                             {
                                 if (((ListView)sender).SelectedIndices[j] != 0)
                                 {
@@ -378,7 +378,7 @@ namespace twitterapitest
                         {
                             ((ListView)sender).Items[0].Focused = true;
                             ((ListView)sender).Items[0].Selected = true;
-                            for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                             {
                                 if (((ListView)sender).SelectedIndices[j] != 0)
                                 {
@@ -403,7 +403,7 @@ namespace twitterapitest
                                     ((ListView)sender).Items[i].Focused = true;
                                     ((ListView)sender).Items[i].Selected = true;
                                     ((ListView)sender).EnsureVisible(i);
-                                    for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                                    for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                                     {
                                         if (((ListView)sender).SelectedIndices[j] != i)
                                         {
@@ -417,7 +417,7 @@ namespace twitterapitest
                             }
                             ((ListView)sender).Items[((ListView)sender).Items.Count - 1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).Items.Count - 1].Selected = true;
-                            for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                             {
                                 if (((ListView)sender).SelectedIndices[j] != ((ListView)sender).Items.Count - 1)
                                 {
@@ -431,7 +431,7 @@ namespace twitterapitest
                         {
                             ((ListView)sender).Items[((ListView)sender).Items.Count - 1].Focused = true;
                             ((ListView)sender).Items[((ListView)sender).Items.Count - 1].Selected = true;
-                            for (int j = 0; j < ((ListView)sender).SelectedItems.Count; j++)
+                            for (int j = ((ListView)sender).SelectedItems.Count - 1; j >= 0; j--)
                             {
                                 if (((ListView)sender).SelectedIndices[j] != ((ListView)sender).Items.Count - 1)
                                 {
