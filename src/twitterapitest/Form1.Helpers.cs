@@ -729,7 +729,7 @@ namespace twitterapitest
 
 		/// <summary>
 		/// ダブルクリック・Enter・カーソル左右に割り当てた操作。
-		/// 0: なし 1: 返信 2: 引用 3: Retweet 4: お気に入り 5: URL を開く 6: ユーザー情報 7: ダイレクトメッセージ
+		/// 0: なし 1: 返信 2: Retweet 3: 引用 4: お気に入り 5: URL を開く 6: ユーザー情報 7: ダイレクトメッセージ
 		/// </summary>
 		private void ShortcutAction(int _action, ListView _lv)
 		{
@@ -748,13 +748,13 @@ namespace twitterapitest
 					}
 					break;
 				case 2:
-					ReTweetMode(item);
-					break;
-				case 3:
 					// 自分の発言と鍵付きの発言は Retweet できない
 					if(item.SubItems[1].Text != my_data.id && item.SubItems[16].Text != "o"){
 						ReTweetOfficial(item.SubItems[10].Text != "" ? item.SubItems[10].Text : item.SubItems[0].Text);
 					}
+					break;
+				case 3:
+					ReTweetMode(item);
 					break;
 				case 4:
 					// 1 件でおきにいり済みなら解除
