@@ -485,9 +485,7 @@ namespace twitterapitest
                     if (this.txt_status_update.Text.ToLower().IndexOf("tsukasa") >= 0 || this.txt_status_update.Text.IndexOf("つかさ") >= 0)
                     {
                         TimeSpan run_time = DateTime.Now - this.launch_time;
-                        // Hours is the hour part of the TimeSpan, not the total. A 26 h 5 m run
-                        // shows as "2 時間 5 分".
-                        lb_secret_runtime.Text = run_time.Hours + " 時間 " + run_time.Minutes + " 分";
+                        lb_secret_runtime.Text = (int)run_time.TotalHours + " 時間 " + run_time.Minutes + " 分";
                         lb_secret_tweets.Text = this.tweets_count.ToString();
                         lb_secret_send_dm.Text = this.dm_count.ToString();
                         lb_secret_input_chars.Text = this.send_chars.ToString();
@@ -674,29 +672,7 @@ namespace twitterapitest
                         string cur_dir = Directory.GetCurrentDirectory();
                         if (DialogResult.OK == ofd_twitpic_image.ShowDialog())
                         {
-                            this.twitpic_image_path = "";
-                            try
-                            {
-                                // Twitpic を有効にしておきます。
-                                this.twitpic_image_path = ofd_twitpic_image.FileName;
-                                // Image.FromFile throws on unreadable files. The catch then clears
-                                // the path and returns to normal mode, so a failed pick never
-                                // leaves the image mode half-set.
-                                pic_twitpic_image.Image = Image.FromFile(this.twitpic_image_path);
-                                btn_status_update.Enabled = true;
-                                pn_twitpic_info.Visible = true;
-                                this.Activate();
-                                this.tweets_mode = (Int32)TWEETS_MODE.MODE_TWITTERPIC;
-                                UpdateTweetsCounter();
-                                this.btn_status_update.Enabled = true;
-                                this.txt_status_update.Enabled = true;
-                                this.txt_status_update.Focus();
-                            }
-                            catch (Exception)
-                            {
-                                this.twitpic_image_path = "";
-                                this.tweets_mode = (Int32)TWEETS_MODE.MODE_NORMAL;
-                            }
+                            SetTwitpicImage(ofd_twitpic_image.FileName);
                         }
                         Directory.SetCurrentDirectory(cur_dir);
                         e.Handled = true;
@@ -705,6 +681,36 @@ namespace twitterapitest
                 #endregion
             }
             #endregion
+        }
+
+        /// <summary>
+        /// 画像付きTweet モードにする (Ctrl + P、画像のドロップ)
+        /// </summary>
+        private void SetTwitpicImage(string _image_path)
+        {
+            this.twitpic_image_path = "";
+            try
+            {
+                // Twitpic を有効にしておきます。
+                this.twitpic_image_path = _image_path;
+                // Image.FromFile throws on unreadable files. The catch then clears
+                // the path and returns to normal mode, so a failed pick never
+                // leaves the image mode half-set.
+                pic_twitpic_image.Image = Image.FromFile(this.twitpic_image_path);
+                btn_status_update.Enabled = true;
+                pn_twitpic_info.Visible = true;
+                this.Activate();
+                this.tweets_mode = (Int32)TWEETS_MODE.MODE_TWITTERPIC;
+                UpdateTweetsCounter();
+                this.btn_status_update.Enabled = true;
+                this.txt_status_update.Enabled = true;
+                this.txt_status_update.Focus();
+            }
+            catch (Exception)
+            {
+                this.twitpic_image_path = "";
+                this.tweets_mode = (Int32)TWEETS_MODE.MODE_NORMAL;
+            }
         }
 
         /// <summary>
