@@ -828,24 +828,20 @@ namespace twitterapitest
         
         private bool SaveFilterSettings(string _filter_filename, ArrayList _filter)
         {
-            // Index 0 is the keyword search filter and is never saved. With fewer than two entries
-            // no file is written, and an existing file is left as it is. The result is always
-            // true.
-            if ((_filter.Count >= 2))
+            // Index 0 is the keyword search filter and is never saved. With no user tab left an
+            // empty list is written, so a deleted tab does not come back. The result is always true.
+            XmlTextWriter save_me = new XmlTextWriter(_filter_filename, System.Text.Encoding.UTF8);
+            save_me.Formatting = Formatting.Indented;
+            save_me.WriteStartDocument(true);
+            save_me.WriteStartElement("filters");
+            // Starts at 1 to skip the search slot.
+            for (int i = 1; (i < _filter.Count); i++)
             {
-                XmlTextWriter save_me = new XmlTextWriter(_filter_filename, System.Text.Encoding.UTF8);
-                save_me.Formatting = Formatting.Indented;
-                save_me.WriteStartDocument(true);
-                save_me.WriteStartElement("filters");
-                // Starts at 1 to skip the search slot.
-                for (int i = 1; (i < _filter.Count); i++)
-                {
-                    (((Filter)(_filter[i])).filter).Save(save_me);
-                }
-                save_me.WriteEndElement();
-                save_me.WriteEndDocument();
-                save_me.Close();
+                (((Filter)(_filter[i])).filter).Save(save_me);
             }
+            save_me.WriteEndElement();
+            save_me.WriteEndDocument();
+            save_me.Close();
             return true;
         }
         #endregion
