@@ -125,10 +125,6 @@ namespace twitterapitest
                     e.Graphics.DrawString(e.Item.SubItems[6].Text, font_jimmy, fontcolor, this.draw_rect);
                 }
             }
-
-            // Disposing the event's Graphics ends drawing for this row. Nothing may draw with
-            // e.Graphics after this line.
-            e.Graphics.Dispose();
         }
 
         /// <summary>
@@ -321,7 +317,6 @@ namespace twitterapitest
                         break;
                 }
             }
-            e.Graphics.Dispose();
         }
 
         /// <summary>
@@ -447,8 +442,6 @@ namespace twitterapitest
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.c01, this.draw_point);
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_LIST.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.listed, this.draw_point);
             }
-            
-            e.Graphics.Dispose();
         }
 
         #endregion 

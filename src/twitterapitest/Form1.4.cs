@@ -694,13 +694,17 @@ namespace twitterapitest
                     {
                         File.Delete("icon_cache\\" + icon_name);
                     }
-                    System.Drawing.Bitmap org = new System.Drawing.Bitmap(wc.OpenRead(OAuthTwitter.oAuthTwitter.MapUrl(((System.Collections.ArrayList)_params)[2].ToString())));
+                    Stream icon_stream = wc.OpenRead(OAuthTwitter.oAuthTwitter.MapUrl(((System.Collections.ArrayList)_params)[2].ToString()));
+                    System.Drawing.Bitmap org = new System.Drawing.Bitmap(icon_stream);
                     // Every icon is rescaled to 48x48 with bicubic interpolation before it is
                     // cached.
                     System.Drawing.Bitmap conv = new System.Drawing.Bitmap(48, 48);
                     Graphics graph = Graphics.FromImage(conv);
                     graph.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     graph.DrawImage(org, 0, 0, 48, 48);
+                    // 応答を閉じて接続を返す
+                    org.Dispose();
+                    icon_stream.Close();
                     conv.Save(("icon_cache\\" + icon_name));
                     if (File.Exists(("icon_cache\\" + icon_name)))
                     {

@@ -861,10 +861,6 @@ namespace twitterapitest
 				}
 				e.Graphics.DrawImage(twitterapitest.Properties.Resources.image_thumb, draw_point);
 			}
-
-			// The Graphics object belongs to the draw event arguments of this one row and is not
-			// used after this point.
-			e.Graphics.Dispose();
 		}
 		//つぶやきリストの列ヘッダの描画
 		private void lv_friend_tl_DrawColumnHeader(object sender, DrawListViewColumnHeaderEventArgs e)

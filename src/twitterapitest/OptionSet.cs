@@ -427,6 +427,7 @@ namespace twitterapitest
                                         case "window_location_y": window_location_y = XmlReaderUtil.ReadAsInt(xmlReader, 0); break;
                                         case "window_size_w": window_size_w = XmlReaderUtil.ReadAsInt(xmlReader, 450); break;
                                         case "window_size_h": window_size_h = XmlReaderUtil.ReadAsInt(xmlReader, 700); break;
+                                        case "auto_connect": auto_connect = XmlReaderUtil.ReadAsBoolean(xmlReader, false); break;
                                         case "login_user_id": login_user_id = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
                                         case "login_password": login_password = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
                                         case "access_token": access_token = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
@@ -802,8 +803,7 @@ namespace twitterapitest
         }
 
         /// <summary>
-        /// Save writes every field except auto_connect, access_token, access_token_secret and the
-        /// custom notification list. Empty strings are left out.
+        /// Save writes every field except the custom notification list. Empty strings are left out.
         /// </summary>
         public bool Save()
         {
@@ -826,12 +826,15 @@ namespace twitterapitest
                 xmlWriter.WriteElementString("window_location_y", window_location_y.ToString());
                 xmlWriter.WriteElementString("window_size_w", window_size_w.ToString());
                 xmlWriter.WriteElementString("window_size_h", window_size_h.ToString());
-                // The login id and password are written only while auto_connect is set. Otherwise
+                // The login id, password and tokens are written only while auto_connect is set. Otherwise
                 // they are left out of the file, and the next Load keeps their empty defaults.
+                xmlWriter.WriteElementString("auto_connect", (auto_connect ? "true" : "false"));
                 if (auto_connect)
                 {
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "login_user_id", login_user_id);
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "login_password", login_password);
+                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "access_token", access_token);
+                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "access_token_secret", access_token_secret);
                 }
                 xmlWriter.WriteElementString("get_followstat_interval", get_followstat_interval.ToString());
                 xmlWriter.WriteElementString("get_timeline_interval", get_timeline_interval.ToString());

@@ -1,0 +1,194 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TwitterStub;
+using TwitterUserData;
+using Xunit;
+
+namespace twitterapitest.Tests
+{
+    /// <summary>
+    /// Form1 を STA スレッドのメッセージループで起動し、スタブにログインさせて操作する。
+    /// フォームは相対パス (data_files\ など) を使うので、一時ディレクトリをカレントにして動かす。
+    /// </summary>
+    [Collection("TwitterStub")]
+    public class FormTests : IDisposable
+    {
+        StubFixture f;
+        string old_dir;
+        string dir;
+
+        public FormTests(StubFixture fixture)
+        {
+            f = fixture;
+            old_dir = Environment.CurrentDirectory;
+            dir = Path.Combine(Path.GetTempPath(), "formtest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "data_files"));
+            Environment.CurrentDirectory = dir;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = old_dir;
+            try { Directory.Delete(dir, true); } catch (Exception) { }
+        }
+
+        /// <summary>
+        /// 保存されたログイン (自動ログイン) の設定ファイルを書く
+        /// </summary>
+        static void SaveLogin(string user, string password)
+        {
+            OptionSet o = new OptionSet("data_files\\options.xml");
+            o.auto_connect = true;
+            o.login_user_id = user;
+            o.login_password = password;
+            o.get_timeline_reload = true;       // 発言したらタイムラインを取り直す
+            // Mono ではバルーンのウィンドウが終了時の後始末で止まることがあるので出さない
+            foreach (NotifySoundOption n in new NotifySoundOption[] { o.notify_timeline, o.notify_reply, o.notify_directmessage, o.notify_search, o.notify_event })
+            {
+                n.baloon = false;
+            }
+            Assert.True(o.Save());
+        }
+
+        class Running
+        {
+            public Form1 form;
+            public Thread thread;
+
+            public object Get(string name)
+            {
+                return typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+            }
+
+            public T Ui<T>(Func<T> f)
+            {
+                return (T)form.Invoke(f);
+            }
+
+            /// <summary>
+            /// UI スレッドで cond を調べ、true になるまで待つ (最大 timeout 秒)
+            /// </summary>
+            public bool WaitFor(Func<bool> cond, int timeout)
+            {
+                DateTime limit = DateTime.Now.AddSeconds(timeout);
+                while (DateTime.Now < limit)
+                {
+                    if (Ui(cond)) return true;
+                    Thread.Sleep(200);
+                }
+                return false;
+            }
+
+            public void Close()
+            {
+                form.BeginInvoke(new MethodInvoker(form.Close));
+                Assert.True(thread.Join(30000));
+            }
+        }
+
+        /// <summary>
+        /// フォームを起動して Form1_Load が終わる (スレッドが動き出す) まで待つ
+        /// </summary>
+        static Running Start()
+        {
+            Running r = new Running();
+            ManualResetEvent created = new ManualResetEvent(false);
+            r.thread = new Thread(() =>
+            {
+                r.form = new Form1();
+                created.Set();
+                Application.Run(r.form);
+            });
+            r.thread.IsBackground = true;
+            r.thread.SetApartmentState(ApartmentState.STA);
+            r.thread.Start();
+            Assert.True(created.WaitOne(20000));
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (!(bool)r.Get("main_timeline_thread_sw"))
+            {
+                Assert.True(DateTime.Now < limit, "Form1_Load did not finish");
+                Thread.Sleep(100);
+            }
+            return r;
+        }
+
+        static bool ListHasText(ListView lv, string text)
+        {
+            foreach (ListViewItem item in lv.Items)
+            {
+                if (item.SubItems[6].Text == text) return true;
+            }
+            return false;
+        }
+
+        [Fact]
+        public void StartsLoggedInPostsAndKeepsItsDataAcrossRestart()
+        {
+            SaveLogin("alice", "alicepass");
+            string text = "form test " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            Running r = Start();
+            try
+            {
+                Assert.Equal("alice", ((Twitter.TwitterUser)r.Get("my_data")).screen_name);
+                ListView lv = (ListView)r.Get("lv_friend_tl");
+                // ホームタイムライン (フォローしている bob の発言) が一覧に出る
+                Assert.True(r.WaitFor(() => ListHasText(lv, "こんにちは"), 30), "home timeline");
+
+                // 入力欄から発言すると、スタブに届き、一覧にも出る
+                r.Ui(() =>
+                {
+                    ((TextBox)r.Get("txt_status_update")).Text = text;
+                    ((Button)r.Get("btn_status_update")).PerformClick();
+                    return true;
+                });
+                Assert.True(r.WaitFor(() => ListHasText(lv, text), 30), "posted status");
+                lock (f.Server.state)
+                {
+                    Assert.Contains(f.Server.state.statuses, s => s.text == text && s.user.screen_name == "alice");
+                }
+
+                // 閉じる前に、ユーザーのキーワードと窓の大きさを変えておく
+                r.Ui(() =>
+                {
+                    TwitterUserList ul = (TwitterUserList)r.Get("userlist");
+                    int n = ul.SearchByScreenName("bob");
+                    Assert.True(n >= 0);
+                    ul.SetKeyword(((TwitterUserInfo)ul.user_list[n]).user_info.id, new ArrayList { "kwtest" });
+                    r.form.Size = new Size(520, 640);
+                    return true;
+                });
+            }
+            finally
+            {
+                r.Close();
+            }
+            string my_id = ((Twitter.TwitterUser)r.Get("my_data")).id;
+            Assert.True(File.Exists("data_files\\options.xml"));
+            Assert.True(File.Exists("data_files\\userlist_" + my_id + ".xml"));
+            string token = ((OptionSet)r.Get("options")).access_token;
+
+            // 2 回目の起動は保存された設定・トークン・ユーザー一覧を読み戻す
+            Running r2 = Start();
+            try
+            {
+                Assert.Equal("alice", ((Twitter.TwitterUser)r2.Get("my_data")).screen_name);
+                Assert.Equal(token, ((OptionSet)r2.Get("options")).access_token);
+                Assert.Equal(new Size(520, 640), r2.Ui(() => r2.form.Size));
+                TwitterUserList ul = (TwitterUserList)r2.Get("userlist");
+                int n = ul.SearchByScreenName("bob");
+                Assert.True(n >= 0);
+                Assert.Contains("kwtest", ((TwitterUserInfo)ul.user_list[n]).keyword.ToArray());
+            }
+            finally
+            {
+                r2.Close();
+            }
+        }
+    }
+}
