@@ -91,10 +91,7 @@ namespace twitterapitest.Tests
             }
         }
 
-        /// <summary>
-        /// フォームを起動して Form1_Load が終わる (スレッドが動き出す) まで待つ
-        /// </summary>
-        static Running Start()
+        static Running Launch()
         {
             Running r = new Running();
             ManualResetEvent created = new ManualResetEvent(false);
@@ -108,6 +105,15 @@ namespace twitterapitest.Tests
             r.thread.SetApartmentState(ApartmentState.STA);
             r.thread.Start();
             Assert.True(created.WaitOne(20000));
+            return r;
+        }
+
+        /// <summary>
+        /// フォームを起動して Form1_Load が終わる (スレッドが動き出す) まで待つ
+        /// </summary>
+        static Running Start()
+        {
+            Running r = Launch();
             DateTime limit = DateTime.Now.AddSeconds(30);
             while (!(bool)r.Get("main_timeline_thread_sw"))
             {
@@ -189,6 +195,39 @@ namespace twitterapitest.Tests
             {
                 r2.Close();
             }
+        }
+
+        [Fact]
+        public void CancellingTheLoginDialogEndsWithoutSaving()
+        {
+            // OptionSet.Save が書くものとは違う形で書いておき、保存されたら分かるようにする
+            File.WriteAllText("data_files\\options.xml", "<options><auto_connect>true</auto_connect>"
+                + "<login_user_id>alice</login_user_id><login_password>wrongpass</login_password></options>");
+            byte[] saved = File.ReadAllBytes("data_files\\options.xml");
+
+            // パスワードが違うので設定ダイアログが出る。それをキャンセルする
+            Running r = Launch();
+            OptionDialog dlg = null;
+            DateTime limit = DateTime.Now.AddSeconds(30);
+            while (dlg == null)
+            {
+                Assert.True(DateTime.Now < limit, "the option dialog did not open");
+                Thread.Sleep(200);
+                if (r.form.IsHandleCreated)
+                {
+                    dlg = r.Ui(() =>
+                    {
+                        foreach (Form x in Application.OpenForms) if (x is OptionDialog) return (OptionDialog)x;
+                        return null;
+                    });
+                }
+            }
+            dlg.Invoke(new MethodInvoker(() => dlg.DialogResult = DialogResult.Cancel));
+
+            // プログラムは終わり、設定もユーザー一覧も書かない
+            Assert.True(r.thread.Join(30000));
+            Assert.Equal(saved, File.ReadAllBytes("data_files\\options.xml"));
+            Assert.Empty(Directory.GetFiles(".", "*userlist_*"));
         }
     }
 }
