@@ -14,7 +14,7 @@ namespace twitterapitest
 {
 	public partial class Form1 : Form
 	{
-		public const string app_name = "quavevo";
+		private string app_name;						// ウィンドウの表題（Designer の Text）
 		public const string app_version = "1.0";
 
 		//*****************************
@@ -138,6 +138,7 @@ namespace twitterapitest
 
 		private void Form1_Load(object sender, EventArgs e)
 		{
+			app_name = this.Text;
 			Directory.CreateDirectory("data_files");
 			Directory.CreateDirectory("timeline_log");
 			Directory.CreateDirectory("icon_cache");
