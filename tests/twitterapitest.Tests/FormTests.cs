@@ -40,7 +40,7 @@ namespace twitterapitest.Tests
         /// <summary>
         /// 保存されたログイン (自動ログイン) の設定ファイルを書く
         /// </summary>
-        static void SaveLogin(string user, string password)
+        internal static void SaveLogin(string user, string password)
         {
             OptionSet o = new OptionSet("data_files\\options.xml");
             o.auto_connect = true;
@@ -55,7 +55,7 @@ namespace twitterapitest.Tests
             Assert.True(o.Save());
         }
 
-        class Running
+        internal class Running
         {
             public Form1 form;
             public Thread thread;
@@ -111,7 +111,7 @@ namespace twitterapitest.Tests
         /// <summary>
         /// フォームを起動して Form1_Load が終わる (スレッドが動き出す) まで待つ
         /// </summary>
-        static Running Start()
+        internal static Running Start()
         {
             Running r = Launch();
             DateTime limit = DateTime.Now.AddSeconds(30);

@@ -1,0 +1,332 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TwitterStub;
+using TwitterTimeLine;
+using Xunit;
+
+namespace twitterapitest.Tests
+{
+    /// <summary>
+    /// Form1 のメニュー・リスト・投稿欄のハンドラーを、デザイナーがつないだイベントから動かす。
+    /// フォームの起動は FormTests のものを使う。
+    /// </summary>
+    [Collection("TwitterStub")]
+    public class HandlerTests : IDisposable
+    {
+        StubFixture f;
+        string old_dir;
+        string dir;
+
+        public HandlerTests(StubFixture fixture)
+        {
+            f = fixture;
+            old_dir = Environment.CurrentDirectory;
+            dir = Path.Combine(Path.GetTempPath(), "handlertest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "data_files"));
+            Environment.CurrentDirectory = dir;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = old_dir;
+            try { Directory.Delete(dir, true); } catch (Exception) { }
+        }
+
+        /// <summary>
+        /// コントロールの protected な On～ を呼んでイベントを起こす (つながったハンドラーが動く)
+        /// </summary>
+        static void Raise(object control, string on_method, EventArgs e)
+        {
+            MethodInfo m = control.GetType().GetMethod(on_method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new Type[] { e.GetType() }, null);
+            m.Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// 右クリック (WM_CONTEXTMENU) で、コントロールのコンテキストメニューを開く
+        /// </summary>
+        static void RightClick(Control c)
+        {
+            Point p = c.PointToScreen(new Point(5, 5));
+            Message m = Message.Create(c.Handle, 0x007B, c.Handle, (IntPtr)((p.Y << 16) | (p.X & 0xFFFF)));
+            MethodInfo wndproc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            wndproc.Invoke(c, new object[] { m });
+        }
+
+        /// <summary>
+        /// 次に開くモーダルのダイアログ (caption) を、prepare を呼んでから OK で閉じる
+        /// </summary>
+        static void AnswerNextDialog(string caption, Action<Form> prepare)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                foreach (Form dlg in Application.OpenForms)
+                {
+                    if (dlg.Text == caption && dlg.Modal)
+                    {
+                        t.Stop();
+                        if (prepare != null) prepare(dlg);
+                        dlg.DialogResult = DialogResult.OK;
+                        return;
+                    }
+                }
+            };
+            t.Start();
+        }
+
+        static int TabIndexOf(TabControl tc, string name)
+        {
+            for (int i = 0; i < tc.TabPages.Count; i++)
+            {
+                if (tc.TabPages[i].Text == name || tc.TabPages[i].ToolTipText == name) return i;
+            }
+            return -1;
+        }
+
+        [Fact]
+        public void TabMenuAddsRenamesAndDeletesAUserTab()
+        {
+            FormTests.SaveLogin("alice", "alicepass");
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                TabControl tc = (TabControl)r.Get("tab_timeline");
+                ListView lv = (ListView)r.Get("lv_friend_tl");
+                Assert.True(r.WaitFor(() => lv.Items.Count > 0, 30));
+
+                // ユーザー ID を入れて Enter で、そのユーザーの発言を集めたタブができる
+                int idx = r.Ui(() =>
+                {
+                    ToolStripTextBox box = (ToolStripTextBox)r.Get("txt_addtab_screen_name");
+                    box.Text = "bob";
+                    Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                    return tc.TabPages.Count - 1;
+                });
+                Assert.Equal(9, idx + 1);
+                ArrayList filter = (ArrayList)r.Get("filter");
+                Assert.Equal("bob", r.Ui(() => ((Filter)filter[idx - 7]).filter.name));
+                Assert.True(r.Ui(() =>
+                {
+                    ListView tab_lv = ((Filter)filter[idx - 7]).listview;
+                    if (tab_lv.Items.Count == 0) return false;
+                    foreach (ListViewItem item in tab_lv.Items)
+                        if (item.SubItems[2].Text != "bob") return false;
+                    return true;
+                }));
+
+                // タブのダブルクリックで名前を変える
+                r.Ui(() =>
+                {
+                    tc.SelectedIndex = idx;
+                    AnswerNextDialog("タブの名前を変更する", dlg =>
+                    {
+                        foreach (Control c in dlg.Controls)
+                            if (c is TextBox) c.Text = "bob tab";
+                    });
+                    Raise(tc, "OnDoubleClick", EventArgs.Empty);
+                    return true;
+                });
+                Assert.Equal("bob tab", r.Ui(() => ((Filter)filter[idx - 7]).filter.name));
+                Assert.Equal("bob tab", r.Ui(() => tc.TabPages[idx].ToolTipText));
+
+                // タブメニューの削除で、タブと抽出条件がなくなる
+                r.Ui(() =>
+                {
+                    tc.SelectedIndex = idx;
+                    AnswerNextDialog("タブを削除する", null);
+                    ((ToolStripMenuItem)r.Get("menu_tab_selecteddelete")).PerformClick();
+                    return true;
+                });
+                Assert.Equal(8, r.Ui(() => tc.TabPages.Count));
+                Assert.Equal(1, r.Ui(() => filter.Count));
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
+        [Fact]
+        public void EventMenuActsOnTheSelectedEvent()
+        {
+            // アリスがフォローしていないユーザーから、フォローされたイベントがログにある
+            StubUser dave = new StubUser();
+            Twitter.TwitterUser alice;
+            lock (f.Server.state)
+            {
+                dave.id = 1000 + f.Server.state.NewId();
+                dave.screen_name = "dave" + dave.id;
+                dave.password = "davepass";
+                dave.name = "Dave";
+                f.Server.state.users.Add(dave);
+                alice = new Twitter.TwitterUser();
+                alice.id = f.Server.state.Find("alice").id.ToString();
+            }
+            FormTests.SaveLogin("alice", "alicepass");
+            OptionSet o = new OptionSet("data_files\\options.xml");
+            o.notify_event.log = true;
+            Assert.True(o.Save());
+            EventStack log = new EventStack();
+            EventStack.EventData ev = new EventStack.EventData();
+            ev.deta_type = EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW;
+            ev.source.id = dave.id.ToString();
+            ev.source.screen_name = dave.screen_name;
+            ev.source.name = dave.name;
+            log.Add(ev);
+            log.Write("timeline_log\\event_" + alice.id + ".xml");
+
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                ListView lv = (ListView)r.Get("lv_event");
+                Assert.Equal(1, r.Ui(() => lv.Items.Count));
+                TextBox txt = (TextBox)r.Get("txt_status_update");
+
+                // 選ぶと既読になり、メニューのフォローが使える
+                r.Ui(() =>
+                {
+                    lv.Items[0].Selected = true;
+                    RightClick(lv);
+                    ((ContextMenuStrip)r.Get("popup_event")).Close();
+                    return true;
+                });
+                Assert.Equal("", r.Ui(() => lv.Items[0].SubItems[9].Text));
+                Assert.True(r.Ui(() => ((ToolStripMenuItem)r.Get("popup_event_follow_create")).Enabled));
+                Assert.False(r.Ui(() => ((ToolStripMenuItem)r.Get("popup_event_directmessage")).Enabled));
+
+                // フォローするとスタンドインでフォローになる
+                r.Ui(() => { ((ToolStripMenuItem)r.Get("popup_event_follow_create")).PerformClick(); return true; });
+                DateTime limit = DateTime.Now.AddSeconds(30);
+                bool followed = false;
+                while (!followed && DateTime.Now < limit)
+                {
+                    lock (f.Server.state) { followed = f.Server.state.Find("alice").following.Contains(dave); }
+                    Thread.Sleep(200);
+                }
+                Assert.True(followed);
+
+                // Ctrl + M でそのユーザーへのコメント
+                r.Ui(() => { Raise(lv, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Control)); return true; });
+                Assert.Equal(". @" + dave.screen_name + " ", r.Ui(() => txt.Text));
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
+
+        [Fact]
+        public void ImageDroppedOnTheComposeBoxIsUploadedAndPosted()
+        {
+            FormTests.SaveLogin("alice", "alicepass");
+            string image = Path.Combine(dir, "drop.png");
+            using (Bitmap b = new Bitmap(8, 8))
+            {
+                b.Save(image, ImageFormat.Png);
+            }
+            string text = "drop " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                TextBox txt = (TextBox)r.Get("txt_status_update");
+                Panel pn = (Panel)r.Get("pn_twitpic_info");
+                r.Ui(() =>
+                {
+                    DataObject data = new DataObject(DataFormats.FileDrop, new string[] { image });
+                    DragEventArgs e = new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+                    Raise(txt, "OnDragEnter", e);
+                    Assert.Equal(DragDropEffects.Copy, e.Effect);
+                    Raise(txt, "OnDragDrop", e);
+                    return true;
+                });
+                Assert.True(r.Ui(() => pn.Visible));
+                Assert.Equal(image, (string)r.Get("twitpic_image_path"));
+
+                r.Ui(() =>
+                {
+                    txt.Text = text;
+                    ((Button)r.Get("btn_status_update")).PerformClick();
+                    return true;
+                });
+                // 投稿が終わると画像モードが解ける
+                Assert.True(r.WaitFor(() => !pn.Visible && (string)r.Get("twitpic_image_path") == "", 30));
+                lock (f.Server.state)
+                {
+                    StubStatus s = f.Server.state.statuses.Find(x => x.text.StartsWith(text + " http://twitpic.com/"));
+                    Assert.NotNull(s);
+                    Assert.Equal("alice", s.user.screen_name);
+                    string id = s.text.Substring(s.text.LastIndexOf('/') + 1);
+                    Assert.Equal(File.ReadAllBytes(image), f.Server.state.images[id]);
+                }
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
+        [Fact]
+        public void FileMenuRefreshesAndTheTimelineMenuActsOnItsList()
+        {
+            // 自動取得は遅くして、メニューの更新でだけ新しい発言が来るようにする
+            FormTests.SaveLogin("alice", "alicepass");
+            OptionSet o = new OptionSet("data_files\\options.xml");
+            o.get_timeline_interval = 600;
+            o.using_noread = true;
+            o.my_status_disp = false;
+            Assert.True(o.Save());
+
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                ListView lv = (ListView)r.Get("lv_friend_tl");
+                Assert.True(r.WaitFor(() => lv.Items.Count > 0, 30));
+                string text = "refresh " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                StubStatus posted;
+                lock (f.Server.state)
+                {
+                    posted = f.Server.state.Post(f.Server.state.Find("bob"), text, null);
+                }
+                r.Ui(() => { ((ToolStripMenuItem)r.Get("タイムラインTToolStripMenuItem")).PerformClick(); return true; });
+                Assert.True(r.WaitFor(() => lv.Items.Count > 0 && lv.Items[0].SubItems[6].Text == text, 20));
+
+                // 選ぶと発言欄に出て、既読になる
+                TimeLine tl = (TimeLine)r.Get("friend_timeline");
+                int not_read = r.Ui(() => tl.not_read_count);
+                Assert.Equal("o", r.Ui(() => lv.Items[0].SubItems[18].Text));
+                r.Ui(() => { lv.Items[0].Selected = true; return true; });
+                Assert.Equal(text, r.Ui(() => ((TextBox)r.Get("txt_status_info")).Text));
+                Assert.Equal("", r.Ui(() => lv.Items[0].SubItems[18].Text));
+                Assert.Equal(not_read - 1, r.Ui(() => tl.not_read_count));
+
+                // この一覧で開いたメニューのお気に入りは、この発言に付く
+                r.Ui(() =>
+                {
+                    ContextMenuStrip menu = (ContextMenuStrip)r.Get("popup_timeline");
+                    RightClick(lv);
+                    ((ToolStripMenuItem)r.Get("popup_tl_fav")).PerformClick();
+                    menu.Close();
+                    return true;
+                });
+                DateTime limit = DateTime.Now.AddSeconds(20);
+                bool fav = false;
+                while (!fav && DateTime.Now < limit)
+                {
+                    lock (f.Server.state) { fav = f.Server.state.Find("alice").favorites.Contains(posted); }
+                    Thread.Sleep(200);
+                }
+                Assert.True(fav);
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
+    }
+}
