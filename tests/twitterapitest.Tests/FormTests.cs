@@ -9,6 +9,9 @@ using TwitterStub;
 using TwitterUserData;
 using Xunit;
 
+// Mono の Windows Forms は複数の UI スレッドを同時に動かせないので、テストは一つずつ走らせる
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace twitterapitest.Tests
 {
     /// <summary>
@@ -100,6 +103,7 @@ namespace twitterapitest.Tests
                 r.form = new Form1();
                 created.Set();
                 Application.Run(r.form);
+                r.form.Dispose();
             });
             r.thread.IsBackground = true;
             r.thread.SetApartmentState(ApartmentState.STA);
