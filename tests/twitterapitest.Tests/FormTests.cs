@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TwitterStub;
+using TwitterTimeLine;
 using TwitterUserData;
 using Xunit;
 
@@ -198,6 +199,34 @@ namespace twitterapitest.Tests
             finally
             {
                 r2.Close();
+            }
+        }
+
+        [Fact]
+        public void DeletedStatusLeavesTheReplyTab()
+        {
+            SaveLogin("alice", "alicepass");
+            StubStatus reply;
+            lock (f.Server.state)
+            {
+                reply = f.Server.state.Post(f.Server.state.Find("carol"), "@alice delete test " + Guid.NewGuid().ToString("N").Substring(0, 8), null);
+            }
+
+            Running r = Start();
+            try
+            {
+                ListView lv = (ListView)r.Get("lv_replies");
+                TimeLine tl = (TimeLine)r.Get("timeline_replies");
+                Assert.True(r.WaitFor(() => ListHasText(lv, reply.text), 30), "reply");
+
+                // 削除の通知 (UserStream の delete) と同じく StatusRemove を呼ぶ
+                r.Ui(() => { r.form.StatusRemove(reply.user.id.ToString(), reply.id.ToString()); return true; });
+                Assert.False(r.Ui(() => ListHasText(lv, reply.text)));
+                Assert.Null(r.Ui(() => tl.Search(reply.id.ToString())));
+            }
+            finally
+            {
+                r.Close();
             }
         }
 
