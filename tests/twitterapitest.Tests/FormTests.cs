@@ -231,6 +231,26 @@ namespace twitterapitest.Tests
         }
 
         [Fact]
+        public void UrlShortenAndExpandThroughTheStandIn()
+        {
+            Form1 form = new Form1();
+            try
+            {
+                form.options = new OptionSet("data_files\\options.xml");
+                string long_url = "http://example.com/path?q=" + Guid.NewGuid().ToString("N");
+                string short_url = form.UrlShorten(long_url);
+                Assert.StartsWith("http://j.mp/", short_url);
+                Assert.Equal(long_url, form.UrlExpand(short_url));
+                // 知らない短縮 URL はそのまま返る
+                Assert.Equal("http://j.mp/nosuch", form.UrlExpand("http://j.mp/nosuch"));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void CancellingTheLoginDialogEndsWithoutSaving()
         {
             // OptionSet.Save が書くものとは違う形で書いておき、保存されたら分かるようにする
