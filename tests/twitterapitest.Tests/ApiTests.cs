@@ -14,30 +14,15 @@ namespace twitterapitest.Tests
     /// <summary>
     /// スタブ（Twitter の代役）を 1 つ起動して api_root をそこへ向ける。api_root は static なので、
     /// スタブを使うテストクラスはすべて [Collection("TwitterStub")] に入れる。
-    /// Ui は非同期呼び出しのコールバック先（メッセージループを回すスレッドで作ったコントロール）。
     /// </summary>
     public class StubFixture : IDisposable
     {
         public StubServer Server;
-        public Control Ui;
 
         public StubFixture()
         {
             Server = StubServer.Start();
             oAuthTwitter.api_root = Server.Root;
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread t = new Thread(() =>
-            {
-                Ui = new Control();
-                Ui.CreateControl();
-                IntPtr h = Ui.Handle;
-                ready.Set();
-                Application.Run();
-            });
-            t.IsBackground = true;
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            ready.WaitOne();
         }
 
         /// <summary>
@@ -62,7 +47,7 @@ namespace twitterapitest.Tests
         {
             int code = -100;
             ManualResetEvent done = new ManualResetEvent(false);
-            call(Ui, (c, body, state) => { code = c; done.Set(); });
+            call(UiThread.Control, (c, body, state) => { code = c; done.Set(); });
             Assert.True(done.WaitOne(20000));
             return code;
         }
@@ -70,7 +55,6 @@ namespace twitterapitest.Tests
         public void Dispose()
         {
             Server.Stop();
-            Ui.BeginInvoke(new MethodInvoker(Application.ExitThread));
         }
     }
 

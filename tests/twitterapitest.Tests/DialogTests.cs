@@ -30,7 +30,7 @@ namespace twitterapitest.Tests
                 if (button != null) Ctl<Button>(f, button).PerformClick();
                 else f.Close();
             };
-            return f.ShowDialog();
+            return UiThread.Invoke(() => f.ShowDialog());
         }
 
         [Fact]

@@ -51,6 +51,7 @@ namespace twitterapitest.Tests
             o.login_user_id = user;
             o.login_password = password;
             o.get_timeline_reload = true;       // 発言したらタイムラインを取り直す
+            o.get_timeline_interval = 10;       // 取得中に来た取り直しの要求は消えるので、間隔でも拾う
             // Mono ではバルーンのウィンドウが終了時の後始末で止まることがあるので出さない
             foreach (NotifySoundOption n in new NotifySoundOption[] { o.notify_timeline, o.notify_reply, o.notify_directmessage, o.notify_search, o.notify_event })
             {
@@ -62,7 +63,7 @@ namespace twitterapitest.Tests
         internal class Running
         {
             public Form1 form;
-            public Thread thread;
+            public ManualResetEvent closed = new ManualResetEvent(false);
 
             public object Get(string name)
             {
@@ -91,7 +92,19 @@ namespace twitterapitest.Tests
             public void Close()
             {
                 form.BeginInvoke(new MethodInvoker(form.Close));
-                Assert.True(thread.Join(30000));
+                Assert.True(closed.WaitOne(30000));
+            }
+        }
+
+        /// <summary>
+        /// Mono はメニューの中の ToolStripTextBox などをフォームと一緒に破棄せず、後でファイナライザーが
+        /// 破棄に失敗してテストの終了を止めるので、フォームが閉じたときに破棄しておく
+        /// </summary>
+        static void DisposeMenuHosts(Form1 form)
+        {
+            foreach (FieldInfo fi in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (typeof(ToolStripControlHost).IsAssignableFrom(fi.FieldType)) ((IDisposable)fi.GetValue(form)).Dispose();
             }
         }
 
@@ -99,16 +112,17 @@ namespace twitterapitest.Tests
         {
             Running r = new Running();
             ManualResetEvent created = new ManualResetEvent(false);
-            r.thread = new Thread(() =>
+            UiThread.Control.BeginInvoke(new MethodInvoker(() =>
             {
                 r.form = new Form1();
+                r.form.FormClosed += delegate
+                {
+                    DisposeMenuHosts(r.form);
+                    r.closed.Set();
+                };
                 created.Set();
-                Application.Run(r.form);
-                r.form.Dispose();
-            });
-            r.thread.IsBackground = true;
-            r.thread.SetApartmentState(ApartmentState.STA);
-            r.thread.Start();
+                r.form.Show();
+            }));
             Assert.True(created.WaitOne(20000));
             return r;
         }
@@ -233,20 +247,20 @@ namespace twitterapitest.Tests
         [Fact]
         public void UrlShortenAndExpandThroughTheStandIn()
         {
-            Form1 form = new Form1();
+            SaveLogin("alice", "alicepass");
+            Running r = Start();
             try
             {
-                form.options = new OptionSet("data_files\\options.xml");
                 string long_url = "http://example.com/path?q=" + Guid.NewGuid().ToString("N");
-                string short_url = form.UrlShorten(long_url);
+                string short_url = r.Ui(() => r.form.UrlShorten(long_url));
                 Assert.StartsWith("http://j.mp/", short_url);
-                Assert.Equal(long_url, form.UrlExpand(short_url));
+                Assert.Equal(long_url, r.Ui(() => r.form.UrlExpand(short_url)));
                 // 知らない短縮 URL はそのまま返る
-                Assert.Equal("http://j.mp/nosuch", form.UrlExpand("http://j.mp/nosuch"));
+                Assert.Equal("http://j.mp/nosuch", r.Ui(() => r.form.UrlExpand("http://j.mp/nosuch")));
             }
             finally
             {
-                form.Dispose();
+                r.Close();
             }
         }
 
@@ -278,7 +292,7 @@ namespace twitterapitest.Tests
             dlg.Invoke(new MethodInvoker(() => dlg.DialogResult = DialogResult.Cancel));
 
             // プログラムは終わり、設定もユーザー一覧も書かない
-            Assert.True(r.thread.Join(30000));
+            Assert.True(r.closed.WaitOne(30000));
             Assert.Equal(saved, File.ReadAllBytes("data_files\\options.xml"));
             Assert.Empty(Directory.GetFiles(".", "*userlist_*"));
         }

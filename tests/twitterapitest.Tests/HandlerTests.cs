@@ -298,6 +298,13 @@ namespace twitterapitest.Tests
 
                 // 選ぶと発言欄に出て、既読になる
                 TimeLine tl = (TimeLine)r.Get("friend_timeline");
+                // 未読数は一覧に行を足した後で数えられるので、未読の行の数に追いつくまで待つ
+                Assert.True(r.WaitFor(() =>
+                {
+                    int rows = 0;
+                    foreach (ListViewItem item in lv.Items) if (item.SubItems[18].Text == "o") rows++;
+                    return tl.not_read_count == rows;
+                }, 10));
                 int not_read = r.Ui(() => tl.not_read_count);
                 Assert.Equal("o", r.Ui(() => lv.Items[0].SubItems[18].Text));
                 r.Ui(() => { lv.Items[0].Selected = true; return true; });

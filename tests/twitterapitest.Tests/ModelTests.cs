@@ -274,8 +274,12 @@ namespace twitterapitest.Tests
             f.Add(new TimeLineFilterSet(12, "bob/list"));
 
             CustomFilterDlg dlg = new CustomFilterDlg(f, new ArrayList(new string[] { "kw" }));
-            dlg.Show();
-            ((Button)typeof(CustomFilterDlg).GetField("btn_ok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).PerformClick();
+            UiThread.Invoke(() =>
+            {
+                dlg.Show();
+                ((Button)typeof(CustomFilterDlg).GetField("btn_ok", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).PerformClick();
+                return true;
+            });
 
             Assert.Equal(DialogResult.OK, dlg.DialogResult);
             Assert.NotSame(f.filter, dlg.edit_filter.filter);
