@@ -206,20 +206,6 @@ namespace TwitterStub
                     me.following.Remove(u);
                     u.following.Remove(me);
                     return UserReply(u);
-                case "lists/members":
-                    {
-                        // lists/members/create: owner_screen_name, slug, user_id か screen_name
-                        StubList l = state.FindList(p["owner_screen_name"], p["slug"]);
-                        StubUser m = state.Find(p["user_id"] ?? p["screen_name"]);
-                        if (l == null || m == null) return Error(404, "Not found");
-                        if (l.owner != me) return Error(403, "Not your list");
-                        if (!l.members.Contains(m))
-                        {
-                            l.members.Add(m);
-                            Push(new List<StubUser>(new StubUser[] { me, m }), delegate(StubUser v) { return fmt.JEvent("list_member_added", me, m, fmt.JList(l)); });
-                        }
-                        return new Reply(200, StubFormat.Xml(delegate(XmlWriter w) { fmt.List(w, l); }));
-                    }
             }
             return null;
         }

@@ -123,19 +123,6 @@ namespace TwitterStub
             });
         }
 
-        public void List(XmlWriter w, StubList l)
-        {
-            w.WriteStartElement("list");
-            w.WriteElementString("id", l.id.ToString());
-            w.WriteElementString("name", l.slug);
-            w.WriteElementString("full_name", "@" + l.owner.screen_name + "/" + l.slug);
-            w.WriteElementString("slug", l.slug);
-            w.WriteElementString("member_count", l.members.Count.ToString());
-            w.WriteElementString("mode", "public");
-            User(w, "user", l.owner, false);
-            w.WriteEndElement();
-        }
-
         /// <summary>
         /// 検索結果の Atom
         /// </summary>
@@ -251,18 +238,6 @@ namespace TwitterStub
             return d;
         }
 
-        public Dictionary<string, object> JList(StubList l)
-        {
-            Dictionary<string, object> d = new Dictionary<string, object>();
-            d["id"] = l.id;
-            d["name"] = l.slug;
-            d["slug"] = l.slug;
-            d["full_name"] = "@" + l.owner.screen_name + "/" + l.slug;
-            d["member_count"] = l.members.Count;
-            d["mode"] = "public";
-            d["user"] = JUser(l.owner);
-            return d;
-        }
         #endregion
     }
 }
