@@ -833,9 +833,7 @@ namespace twitterapitest
 			lv.MouseHover += new EventHandler(lv_friend_tl_MouseHover);
 			page.Controls.Add(lv);
 			tab_timeline.TabPages.Add(page);
-			if(Environment.OSVersion.Platform == PlatformID.Win32NT){
-				ListViewSetDoubleBuffer(lv);
-			}
+			ListViewSetDoubleBuffer(lv);
 
 			// 通知アイコンのメニュー (notify_menuitem_Click は項目の位置 + 8 のタブを開く)
 			ToolStripMenuItem menu = new ToolStripMenuItem(_filter.name);

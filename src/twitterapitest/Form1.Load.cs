@@ -221,17 +221,15 @@ namespace twitterapitest
 			ApplyOption(options);
 			UserListSort(options.user_list_sort);
 			AddUserList(userlist.user_list, lv_user_list);
-			if (Environment.OSVersion.Platform == PlatformID.Win32NT) {
-				ListViewSetDoubleBuffer(lv_friend_tl);
-				ListViewSetDoubleBuffer(lv_archives);
-				ListViewSetDoubleBuffer(lv_favorite);
-				ListViewSetDoubleBuffer(lv_replies);
-				ListViewSetDoubleBuffer(lv_directmessage);
-				ListViewSetDoubleBuffer(lv_user_list);
-				ListViewSetDoubleBuffer(lv_event);
-				foreach (Filter f in filter) {
-					ListViewSetDoubleBuffer(f.listview);
-				}
+			ListViewSetDoubleBuffer(lv_friend_tl);
+			ListViewSetDoubleBuffer(lv_archives);
+			ListViewSetDoubleBuffer(lv_favorite);
+			ListViewSetDoubleBuffer(lv_replies);
+			ListViewSetDoubleBuffer(lv_directmessage);
+			ListViewSetDoubleBuffer(lv_user_list);
+			ListViewSetDoubleBuffer(lv_event);
+			foreach (Filter f in filter) {
+				ListViewSetDoubleBuffer(f.listview);
 			}
 			launch_time = DateTime.Now;
 
