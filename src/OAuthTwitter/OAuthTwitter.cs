@@ -394,6 +394,8 @@ namespace OAuthTwitter
                         _statuscode = (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
                         break;
                 }
+                // エラーの応答も閉じて接続を返す
+                if (_e.Response != null) _e.Response.Close();
             }
             catch (Exception _e)
             {
@@ -554,6 +556,8 @@ namespace OAuthTwitter
                         _statuscode = (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
                         break;
                 }
+                // エラーの応答も閉じて接続を返す
+                if (_e.Response != null) _e.Response.Close();
             }
             catch (Exception _e)
             {
@@ -694,6 +698,8 @@ namespace OAuthTwitter
                         _statuscode = (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
                         break;
                 }
+                // エラーの応答も閉じて接続を返す
+                if (_e.Response != null) _e.Response.Close();
             }
             catch (Exception _e)
             {
@@ -823,6 +829,8 @@ namespace OAuthTwitter
                         _statuscode = (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
                         break;
                 }
+                // エラーの応答も閉じて接続を返す
+                if (_e.Response != null) _e.Response.Close();
             }
             catch (Exception _e)
             {
@@ -945,6 +953,8 @@ namespace OAuthTwitter
                         _statuscode = (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
                         break;
                 }
+                // エラーの応答も閉じて接続を返す
+                if (_e.Response != null) _e.Response.Close();
             }
             catch (Exception _e)
             {

@@ -741,6 +741,7 @@ namespace twitterapitest
 							// response came with the exception.
 							StatusPush("UserStream ネットワークエラー: " + TwAPIReturnCodeString((webex.Response is HttpWebResponse) ? (int)((HttpWebResponse)webex.Response).StatusCode : 0)); break;
 					}
+					if (webex.Response != null) webex.Response.Close();
 					// Retry only while the app is running and streaming is still enabled.
 					// Otherwise the do-while ends.
 					if (main_timeline_thread_sw == true && options.user_stream_enable)

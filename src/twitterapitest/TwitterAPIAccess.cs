@@ -213,15 +213,18 @@ namespace Twitter
             }
             catch (WebException _e)
             {
-                switch (_e.Status)
+                using (_e.Response)
                 {
-                    case WebExceptionStatus.RequestCanceled: return -5;
-                    case WebExceptionStatus.ReceiveFailure: return -4;
-                    case WebExceptionStatus.NameResolutionFailure: return -3;
-                    case WebExceptionStatus.ConnectFailure: return -2;
-                    case WebExceptionStatus.Timeout: return -1;
-                    default:
-                        return (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
+                    switch (_e.Status)
+                    {
+                        case WebExceptionStatus.RequestCanceled: return -5;
+                        case WebExceptionStatus.ReceiveFailure: return -4;
+                        case WebExceptionStatus.NameResolutionFailure: return -3;
+                        case WebExceptionStatus.ConnectFailure: return -2;
+                        case WebExceptionStatus.Timeout: return -1;
+                        default:
+                            return (_e.Response is HttpWebResponse) ? (int)((HttpWebResponse)_e.Response).StatusCode : 0;
+                    }
                 }
             }
             catch (Exception)
