@@ -93,6 +93,8 @@ namespace TwitterStub
             foreach (string[] fl in follows)
                 foreach (string s in fl[1].Split(','))
                     if (Find(s) != null) Find(fl[0]).following.Add(Find(s));
+            // 新しい発言・DM の ID は時計から数え始め、起動し直しても前の回の ID より大きくする
+            next_id = Math.Max(next_id, DateTime.UtcNow.Ticks / TimeSpan.TicksPerMillisecond);
         }
 
         public long NewId() { return ++next_id; }

@@ -821,11 +821,10 @@ namespace twitterapitest
       foreach (ListViewItem lvi in _lv.Items)
       {
         // The row matches either by its own id or by the id in column 10. Column 17 holds "o" for
-        // a favourite, and only the first match is changed.
+        // a favourite.
         if (lvi.SubItems[0].Text == _status_id || lvi.SubItems[10].Text == _status_id)
         {
           lvi.SubItems[17].Text = _fav ? "o" : "";
-          break;
         }
       }
     }

@@ -270,8 +270,7 @@ namespace twitterapitest
 						}
 					}
 
-					// Replies are only looked for when at least one reply keyword is set.
-					if ((main_timeline_thread_sw == true) && (options.reply_keyword.Count > 0))
+					if (main_timeline_thread_sw == true)
 					{
 						//自分宛メッセージを、リプライのタイムラインに追加
 						ArrayList replies;

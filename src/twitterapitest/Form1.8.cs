@@ -76,6 +76,11 @@ namespace twitterapitest
 
 		private void Form1_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			notifyIcon1.Dispose();
+			popup_tl_txt_search.Dispose();
+			cb_popup_tl_filtermenu.Dispose();
+			txt_addtab_screen_name.Dispose();
+			txt_addtab_keyword.Dispose();
 		}		
 
 

@@ -558,6 +558,15 @@ namespace twitterapitest
 			}else if(e.Control && e.KeyCode == Keys.C){
 				popup_status_info_copy_Click(sender, e);
 				e.Handled = true;
+			}else if(e.Control && e.KeyCode == Keys.G){
+				popup_status_info_google_Click(sender, e);
+				e.Handled = true;
+			}else if(e.Control && e.KeyCode == Keys.W){
+				popup_status_info_wikipedia_Click(sender, e);
+				e.Handled = true;
+			}else if(e.Control && e.KeyCode == Keys.S){
+				popup_status_info_search_Click(sender, e);
+				e.Handled = true;
 			}
 		}
 		private void txt_filter_update1_Enter(object sender, System.EventArgs e)

@@ -390,6 +390,9 @@ namespace twitterapitest
 			foreach(ListView lv in TimeLineListViews()){
 				UpdateTimeLineFollowStatus(lv);
 			}
+			foreach(ListViewItem item in lv_event.Items){
+				item.SubItems[5].Text = FollowStatString(item.SubItems[1].Text);
+			}
 		}
 
 		//リストのフォロー状態 (列 5) を更新。Retweet はオリジナルの人 (列 11)

@@ -213,6 +213,7 @@ namespace twitterapitest
 				for (int i = events.event_list.Count - 1; i >= 0; i--) {
 					EventDataAddList(lv_event, (EventStack.EventData)events.event_list[i], options.notify_event.list_log_count);
 				}
+				ReadAll(lv_event);
 			}
 
 			//画面

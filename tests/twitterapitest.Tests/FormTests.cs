@@ -96,18 +96,6 @@ namespace twitterapitest.Tests
             }
         }
 
-        /// <summary>
-        /// Mono はメニューの中の ToolStripTextBox などをフォームと一緒に破棄せず、後でファイナライザーが
-        /// 破棄に失敗してテストの終了を止めるので、フォームが閉じたときに破棄しておく
-        /// </summary>
-        static void DisposeMenuHosts(Form1 form)
-        {
-            foreach (FieldInfo fi in typeof(Form1).GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (typeof(ToolStripControlHost).IsAssignableFrom(fi.FieldType)) ((IDisposable)fi.GetValue(form)).Dispose();
-            }
-        }
-
         static Running Launch()
         {
             Running r = new Running();
@@ -115,11 +103,7 @@ namespace twitterapitest.Tests
             UiThread.Control.BeginInvoke(new MethodInvoker(() =>
             {
                 r.form = new Form1();
-                r.form.FormClosed += delegate
-                {
-                    DisposeMenuHosts(r.form);
-                    r.closed.Set();
-                };
+                r.form.FormClosed += delegate { r.closed.Set(); };
                 created.Set();
                 r.form.Show();
             }));
@@ -237,6 +221,43 @@ namespace twitterapitest.Tests
                 r.Ui(() => { r.form.StatusRemove(reply.user.id.ToString(), reply.id.ToString()); return true; });
                 Assert.False(r.Ui(() => ListHasText(lv, reply.text)));
                 Assert.Null(r.Ui(() => tl.Search(reply.id.ToString())));
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
+
+        [Fact]
+        public void UserStreamBringsARepliesTabEntry()
+        {
+            SaveLogin("alice", "alicepass");
+            OptionSet o = new OptionSet("data_files\\options.xml");
+            o.user_stream_enable = true;
+            Assert.True(o.Save());
+            // 起動前からあるストリーム (前のテストの切れた接続) と区別する
+            FieldInfo streams_field = typeof(StubServer).GetField("streams", BindingFlags.NonPublic | BindingFlags.Instance);
+            ArrayList before;
+            lock (f.Server.state) before = new ArrayList((ICollection)streams_field.GetValue(f.Server));
+
+            Running r = Start();
+            try
+            {
+                // @ の取得は最初の 1 回で終わり、ストリームがつながるのを待つ
+                Assert.True(r.WaitFor(() => !((Thread)r.Get("reply_thread")).IsAlive, 30), "reply poller");
+                Assert.True(r.WaitFor(() =>
+                {
+                    lock (f.Server.state)
+                    {
+                        foreach (object ss in (ICollection)streams_field.GetValue(f.Server))
+                            if (!before.Contains(ss) && ((StubUser)ss.GetType().GetField("user").GetValue(ss)).screen_name == "alice") return true;
+                    }
+                    return false;
+                }, 30), "user stream");
+
+                string text = "@alice stream " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Assert.Equal(200, f.Call((c, cb) => StubFixture.Login("bob", "bobpass").update(text, c, cb, null)));
+                Assert.True(r.WaitFor(() => ListHasText((ListView)r.Get("lv_replies"), text), 30), "reply by stream");
             }
             finally
             {

@@ -165,6 +165,7 @@ namespace twitterapitest.Tests
                 dave.password = "davepass";
                 dave.name = "Dave";
                 f.Server.state.users.Add(dave);
+                dave.following.Add(f.Server.state.Find("alice"));
                 alice = new Twitter.TwitterUser();
                 alice.id = f.Server.state.Find("alice").id.ToString();
             }
@@ -187,18 +188,20 @@ namespace twitterapitest.Tests
                 ListView lv = (ListView)r.Get("lv_event");
                 Assert.Equal(1, r.Ui(() => lv.Items.Count));
                 TextBox txt = (TextBox)r.Get("txt_status_update");
-
-                // 選ぶと既読になり、メニューのフォローが使える
-                r.Ui(() =>
+                // ログから読んだイベントは既読
+                Assert.Equal("", r.Ui(() => lv.Items[0].SubItems[9].Text));
+                Func<string, bool> menu_enabled = name => r.Ui(() =>
                 {
-                    lv.Items[0].Selected = true;
                     RightClick(lv);
                     ((ContextMenuStrip)r.Get("popup_event")).Close();
-                    return true;
+                    return ((ToolStripMenuItem)r.Get(name)).Enabled;
                 });
-                Assert.Equal("", r.Ui(() => lv.Items[0].SubItems[9].Text));
-                Assert.True(r.Ui(() => ((ToolStripMenuItem)r.Get("popup_event_follow_create")).Enabled));
-                Assert.False(r.Ui(() => ((ToolStripMenuItem)r.Get("popup_event_directmessage")).Enabled));
+
+                // フォローされているだけの人 (フォロー一覧を読んでから) には、メニューのフォローが使える
+                r.Ui(() => { lv.Items[0].Selected = true; return true; });
+                Assert.True(r.WaitFor(() => lv.Items[0].SubItems[5].Text == "2", 30));
+                Assert.True(menu_enabled("popup_event_follow_create"));
+                Assert.False(menu_enabled("popup_event_directmessage"));
 
                 // フォローするとスタンドインでフォローになる
                 r.Ui(() => { ((ToolStripMenuItem)r.Get("popup_event_follow_create")).PerformClick(); return true; });
@@ -210,6 +213,10 @@ namespace twitterapitest.Tests
                     Thread.Sleep(200);
                 }
                 Assert.True(followed);
+                // 相互フォローになり、メニューはフォローの代わりにダイレクトメッセージを出す
+                Assert.True(r.WaitFor(() => lv.Items[0].SubItems[5].Text == "3", 30));
+                Assert.False(menu_enabled("popup_event_follow_create"));
+                Assert.True(menu_enabled("popup_event_directmessage"));
 
                 // Ctrl + M でそのユーザーへのコメント
                 r.Ui(() => { Raise(lv, "OnKeyDown", new KeyEventArgs(Keys.M | Keys.Control)); return true; });
@@ -289,12 +296,17 @@ namespace twitterapitest.Tests
                 Assert.True(r.WaitFor(() => lv.Items.Count > 0, 30));
                 string text = "refresh " + Guid.NewGuid().ToString("N").Substring(0, 8);
                 StubStatus posted;
+                // bob の発言と、その上にアリス自身のリツイート
                 lock (f.Server.state)
                 {
                     posted = f.Server.state.Post(f.Server.state.Find("bob"), text, null);
+                    f.Server.state.Post(f.Server.state.Find("alice"), "RT @bob: " + text, null).retweeted = posted;
                 }
+                string id = posted.id.ToString();
+                Func<int, ListViewItem> row = col => { foreach (ListViewItem item in lv.Items) if (item.SubItems[col].Text == id) return item; return null; };
                 r.Ui(() => { ((ToolStripMenuItem)r.Get("タイムラインTToolStripMenuItem")).PerformClick(); return true; });
-                Assert.True(r.WaitFor(() => lv.Items.Count > 0 && lv.Items[0].SubItems[6].Text == text, 20));
+                Assert.True(r.WaitFor(() => row(0) != null && row(10) != null, 20));
+                ListViewItem original = r.Ui(() => row(0));
 
                 // 選ぶと発言欄に出て、既読になる
                 TimeLine tl = (TimeLine)r.Get("friend_timeline");
@@ -306,11 +318,20 @@ namespace twitterapitest.Tests
                     return tl.not_read_count == rows;
                 }, 10));
                 int not_read = r.Ui(() => tl.not_read_count);
-                Assert.Equal("o", r.Ui(() => lv.Items[0].SubItems[18].Text));
-                r.Ui(() => { lv.Items[0].Selected = true; return true; });
+                Assert.Equal("o", r.Ui(() => original.SubItems[18].Text));
+                r.Ui(() => { original.Selected = true; return true; });
                 Assert.Equal(text, r.Ui(() => ((TextBox)r.Get("txt_status_info")).Text));
-                Assert.Equal("", r.Ui(() => lv.Items[0].SubItems[18].Text));
+                Assert.Equal("", r.Ui(() => original.SubItems[18].Text));
                 Assert.Equal(not_read - 1, r.Ui(() => tl.not_read_count));
+                // 発言欄で選んだ語を Ctrl + S で検索する
+                r.Ui(() =>
+                {
+                    TextBox info = (TextBox)r.Get("txt_status_info");
+                    info.Select(0, 7);
+                    Raise(info, "OnKeyDown", new KeyEventArgs(Keys.S | Keys.Control));
+                    return true;
+                });
+                Assert.Equal("refresh", r.Ui(() => ((TextBox)r.Get("txt_filter_update1")).Text));
 
                 // この一覧で開いたメニューのお気に入りは、この発言に付く
                 r.Ui(() =>
@@ -329,6 +350,8 @@ namespace twitterapitest.Tests
                     Thread.Sleep(200);
                 }
                 Assert.True(fav);
+                // 発言の行にもリツイートの行にも印が付く
+                Assert.True(r.WaitFor(() => row(0).SubItems[17].Text == "o" && row(10).SubItems[17].Text == "o", 20));
             }
             finally
             {
