@@ -322,6 +322,8 @@ namespace twitterapitest
 		private void JoinThread()
 		{
 			main_timeline_thread_sw = false;
+			// 窓は先に隠す (Mono では見えている ListView の描き直しが DoEvents の中で止まらないことがある)
+			Hide();
 			if (time_event_timer != null) {
 				time_event_timer.Dispose();
 				time_event_timer = null;
