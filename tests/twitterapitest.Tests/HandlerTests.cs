@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using TwitterStub;
 using TwitterTimeLine;
@@ -205,14 +204,7 @@ namespace twitterapitest.Tests
 
                 // フォローするとスタンドインでフォローになる
                 r.Ui(() => { ((ToolStripMenuItem)r.Get("popup_event_follow_create")).PerformClick(); return true; });
-                DateTime limit = DateTime.Now.AddSeconds(30);
-                bool followed = false;
-                while (!followed && DateTime.Now < limit)
-                {
-                    lock (f.Server.state) { followed = f.Server.state.Find("alice").following.Contains(dave); }
-                    Thread.Sleep(200);
-                }
-                Assert.True(followed);
+                Assert.True(r.WaitFor(() => { lock (f.Server.state) return f.Server.state.Find("alice").following.Contains(dave); }, 30));
                 // 相互フォローになり、メニューはフォローの代わりにダイレクトメッセージを出す
                 Assert.True(r.WaitFor(() => lv.Items[0].SubItems[5].Text == "3", 30));
                 Assert.False(menu_enabled("popup_event_follow_create"));
@@ -342,14 +334,7 @@ namespace twitterapitest.Tests
                     menu.Close();
                     return true;
                 });
-                DateTime limit = DateTime.Now.AddSeconds(20);
-                bool fav = false;
-                while (!fav && DateTime.Now < limit)
-                {
-                    lock (f.Server.state) { fav = f.Server.state.Find("alice").favorites.Contains(posted); }
-                    Thread.Sleep(200);
-                }
-                Assert.True(fav);
+                Assert.True(r.WaitFor(() => { lock (f.Server.state) return f.Server.state.Find("alice").favorites.Contains(posted); }, 20));
                 // 発言の行にもリツイートの行にも印が付く
                 Assert.True(r.WaitFor(() => row(0).SubItems[17].Text == "o" && row(10).SubItems[17].Text == "o", 20));
             }
