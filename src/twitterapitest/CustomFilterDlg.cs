@@ -186,6 +186,7 @@ namespace twitterapitest
             this.cb_filter_keyword.Size = new System.Drawing.Size(182, 20);
             this.cb_filter_keyword.TabIndex = 7;
             this.cb_filter_keyword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txt_filter_keyword_KeyDown);
+            this.cb_filter_keyword.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.txt_filter_keyword_PreviewKeyDown);
             this.cb_filter_keyword.TextChanged += new System.EventHandler(this.txt_filter_keyword_TextChanged);
             // 
             // CustomFilterDlg
@@ -316,7 +317,7 @@ namespace twitterapitest
 
         private void txt_tabname_TextChanged(object sender, EventArgs e)
         {
-            if (this.txt_tabname.Text != "" && this.listbox_filterset.Items.Count > 0)
+            if (this.txt_tabname.Text.Trim() != "" && this.listbox_filterset.Items.Count > 0)
             {
                 this.btn_ok.Enabled = true;
             }
@@ -399,9 +400,15 @@ namespace twitterapitest
                 if (this.listbox_filterset.Items.Count > 0)
                 {
                     // Selecting the first remaining row raises SelectedIndexChanged, which keeps
-                    // the delete button enabled. When the list becomes empty, the delete button
-                    // keeps its previous state.
+                    // the delete button enabled and returns to add mode. When the list becomes
+                    // empty, the delete button keeps its previous state.
                     this.listbox_filterset.SelectedIndex = 0;
+                }
+                else
+                {
+                    // No row is left to update, so the next condition is added.
+                    this.btn_filter_item_update.Text = "追加";
+                    this.addmode = true;
                 }
             }
         }
@@ -455,7 +462,7 @@ namespace twitterapitest
 
                 // The OK button needs a non-empty tab name and at least one condition. The same
                 // rule is checked in txt_tabname_TextChanged and btn_ok_Click.
-                if (this.txt_tabname.Text != "" && this.listbox_filterset.Items.Count > 0)
+                if (this.txt_tabname.Text.Trim() != "" && this.listbox_filterset.Items.Count > 0)
                 {
                     this.btn_ok.Enabled = true;
                 }
@@ -468,10 +475,10 @@ namespace twitterapitest
 
         private void btn_ok_Click(object sender, EventArgs e)
         {
-            if (this.txt_tabname.Text != "" && this.listbox_filterset.Items.Count > 0)
+            if (this.txt_tabname.Text.Trim() != "" && this.listbox_filterset.Items.Count > 0)
             {
-                // The name is trimmed when stored, but the enable check above uses the untrimmed
-                // text, so a name of only spaces passes and is saved as empty.
+                // The name is trimmed when stored; a name of only spaces does not pass the check
+                // above.
                 this.edit_filter.name = this.txt_tabname.Text.Trim();
                 // Rebuilds the condition list entirely from the list box, so deleted rows are
                 // dropped.
@@ -534,6 +541,16 @@ namespace twitterapitest
             if (this.cb_filter_keyword.Text.Length > 0 && e.KeyCode == Keys.Enter)
             {
                 AddFilterSet();
+            }
+        }
+
+        private void txt_filter_keyword_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            // While a keyword is being typed, Enter is an input key of the combo box, so it
+            // reaches KeyDown above instead of the AcceptButton.
+            if (this.cb_filter_keyword.Text.Length > 0 && e.KeyCode == Keys.Enter)
+            {
+                e.IsInputKey = true;
             }
         }
 

@@ -4,6 +4,7 @@ using System.Xml;
 using System.Text;
 using System.Drawing;
 using System.Collections;
+using System.Security.Cryptography;
 using Util;
 
 namespace twitterapitest
@@ -429,9 +430,9 @@ namespace twitterapitest
                                         case "window_size_h": window_size_h = XmlReaderUtil.ReadAsInt(xmlReader, 700); break;
                                         case "auto_connect": auto_connect = XmlReaderUtil.ReadAsBoolean(xmlReader, false); break;
                                         case "login_user_id": login_user_id = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
-                                        case "login_password": login_password = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
+                                        case "login_password": login_password = Unprotect(XmlReaderUtil.ReadAsString(xmlReader, "")); break;
                                         case "access_token": access_token = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
-                                        case "access_token_secret": access_token_secret = XmlReaderUtil.ReadAsString(xmlReader, ""); break;
+                                        case "access_token_secret": access_token_secret = Unprotect(XmlReaderUtil.ReadAsString(xmlReader, "")); break;
                                         case "get_followstat_interval":
                                             get_followstat_interval = XmlReaderUtil.ReadAsInt(xmlReader, 60);
                                             // A follow-status interval below 10 becomes 60. For
@@ -827,14 +828,15 @@ namespace twitterapitest
                 xmlWriter.WriteElementString("window_size_w", window_size_w.ToString());
                 xmlWriter.WriteElementString("window_size_h", window_size_h.ToString());
                 // The login id, password and tokens are written only while auto_connect is set. Otherwise
-                // they are left out of the file, and the next Load keeps their empty defaults.
+                // they are left out of the file, and the next Load keeps their empty defaults. The
+                // password and the token secret are written protected for the current user.
                 xmlWriter.WriteElementString("auto_connect", (auto_connect ? "true" : "false"));
                 if (auto_connect)
                 {
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "login_user_id", login_user_id);
-                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "login_password", login_password);
+                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "login_password", Protect(login_password));
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "access_token", access_token);
-                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "access_token_secret", access_token_secret);
+                    XmlWriterUtil.WriteElementStringIsNotEmpty(xmlWriter, "access_token_secret", Protect(access_token_secret));
                 }
                 xmlWriter.WriteElementString("get_followstat_interval", get_followstat_interval.ToString());
                 xmlWriter.WriteElementString("get_timeline_interval", get_timeline_interval.ToString());
@@ -980,6 +982,31 @@ namespace twitterapitest
             }
 
             return ret;
+        }
+
+        /// <summary>
+        /// Protects a secret with the current user's data protection key, as base64. An empty
+        /// value stays empty, so it is still left out of the file.
+        /// </summary>
+        private static string Protect(string _plain)
+        {
+            if (_plain == "") { return ""; }
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(_plain), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// Reverses Protect. A value that a file holds unprotected is returned as it is.
+        /// </summary>
+        private static string Unprotect(string _stored)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(_stored), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return _stored;
+            }
         }
     }
 }

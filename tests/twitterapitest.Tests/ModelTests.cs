@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -46,7 +47,14 @@ namespace twitterapitest.Tests
             o.notify_event.image_index = 3;
             o.web_search_lang = "en";
             o.user_list_sort = 8;
+            o.auto_connect = true;
+            o.login_password = "alicepass";
+            o.access_token_secret = "tokensecret";
             Assert.True(o.Save());
+            // The password and the token secret are not in the file as plain text
+            string text = File.ReadAllText(path);
+            Assert.DoesNotContain("alicepass", text);
+            Assert.DoesNotContain("tokensecret", text);
 
             OptionSet r = new OptionSet(path);
             Assert.True(r.notify_timeline.baloon);
@@ -58,6 +66,11 @@ namespace twitterapitest.Tests
             // The elements after the notify blocks are still read.
             Assert.Equal("en", r.web_search_lang);
             Assert.Equal(8, r.user_list_sort);
+            Assert.Equal("alicepass", r.login_password);
+            Assert.Equal("tokensecret", r.access_token_secret);
+            // A file that holds the password unprotected is still read
+            File.WriteAllText(path, "<options><login_password>plainpass</login_password></options>");
+            Assert.Equal("plainpass", new OptionSet(path).login_password);
             File.Delete(path);
         }
 
@@ -287,6 +300,36 @@ namespace twitterapitest.Tests
             Assert.Equal(new int[] { 0, 13, 12 }, Array.ConvertAll(dlg.edit_filter.filter.ToArray(), s => ((TimeLineFilterSet)s).filter_type));
             Assert.Equal("bob/list", ((TimeLineFilterSet)dlg.edit_filter.filter[2]).keyword);
             Assert.NotNull(new VersionInfo("a", "1", "m").Icon);
+
+            // Enter in the keyword box adds the condition and leaves the dialog open. After the only
+            // row was double-clicked for update and deleted, the next keyword is added again.
+            CustomFilterDlg add = new CustomFilterDlg(new ArrayList());
+            Func<string, object> field = name => typeof(CustomFilterDlg).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(add);
+            ListBox rows = (ListBox)field("listbox_filterset");
+            UiThread.Invoke(() =>
+            {
+                add.Show();
+                ComboBox keyword = (ComboBox)field("cb_filter_keyword");
+                keyword.Focus();
+                keyword.Text = "first";
+                // As the message loop does: a key that no dialog key takes reaches the control
+                Message m = Message.Create(keyword.Handle, 0x0100, (IntPtr)Keys.Enter, IntPtr.Zero);
+                if (keyword.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
+                {
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keyword, new object[] { m });
+                }
+                Assert.Equal(DialogResult.None, add.DialogResult);
+                Assert.Equal(new object[] { "ユーザーID first" }, rows.Items.Cast<object>());
+
+                rows.SelectedIndex = 0;
+                typeof(ListBox).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows, new object[] { EventArgs.Empty });
+                ((Button)field("btn_filter_item_delete")).PerformClick();
+                keyword.Text = "second";
+                ((Button)field("btn_filter_item_update")).PerformClick();
+                add.Close();
+                return true;
+            });
+            Assert.Equal(new object[] { "ユーザーID second" }, rows.Items.Cast<object>());
         }
     }
 }
