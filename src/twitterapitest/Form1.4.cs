@@ -702,6 +702,7 @@ namespace twitterapitest
                     Graphics graph = Graphics.FromImage(conv);
                     graph.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     graph.DrawImage(org, 0, 0, 48, 48);
+                    graph.Dispose();
                     // 応答を閉じて接続を返す
                     org.Dispose();
                     icon_stream.Close();

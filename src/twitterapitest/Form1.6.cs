@@ -697,11 +697,17 @@ namespace twitterapitest
 						if (options.user_stream_enable == false) break;
 						
 						string json = sr.ReadLine();
+						// The server closed the stream: connect again.
+						if (json == null)
+						{
+							retry_sw = true;
+							break;
+						}
 						if (!string.IsNullOrEmpty(json))
 						{
-							// Reads lines back-to-back while data is arriving. An empty or null
-							// line, such as a keep-alive or end of stream, drops back to the outer
-							// loop, which sleeps 1 s before reading again.
+							// Reads lines back-to-back while data is arriving. An empty line (a
+							// keep-alive) drops back to the outer loop, which sleeps 1 s before
+							// reading again; the end of the stream drops back as well.
 							while (!string.IsNullOrEmpty(json))
 							{
 								if (main_timeline_thread_sw == false)

@@ -65,14 +65,15 @@ namespace twitterapitest
 							if (main_timeline_thread_sw == true)
 							{
 								Monitor.Enter(userstream_queue.SyncRoot);
-								// The lock is held across deserialization and removal so the
-								// producer and this thread never see a half-removed head item; the
+								// The head item is taken and removed under the lock, so a line that
+								// does not deserialize is dropped and never leaves the lock held; the
 								// item at index 0 is always the oldest, which keeps stream order.
-								Dictionary<string, object> res = js.Deserialize<Dictionary<string, object>>(
-									userstream_queue[0].ToString()
-									);
+								string line = userstream_queue[0].ToString();
 								userstream_queue.RemoveAt(0);
 								Monitor.Exit(userstream_queue.SyncRoot);
+								Dictionary<string, object> res = js.Deserialize<Dictionary<string, object>>(
+									line
+									);
 
 								// Checks run in this order; a payload with "text" is always
 								// treated as a status even if it has other keys.

@@ -245,19 +245,30 @@ namespace twitterapitest.Tests
             {
                 // @ の取得は最初の 1 回で終わり、ストリームがつながるのを待つ
                 Assert.True(r.WaitFor(() => !((Thread)r.Get("reply_thread")).IsAlive, 30), "reply poller");
-                Assert.True(r.WaitFor(() =>
+                object stream = null;
+                Func<bool> connected = () =>
                 {
                     lock (f.Server.state)
                     {
                         foreach (object ss in (ICollection)streams_field.GetValue(f.Server))
-                            if (!before.Contains(ss) && ((StubUser)ss.GetType().GetField("user").GetValue(ss)).screen_name == "alice") return true;
+                            if (!before.Contains(ss) && ((StubUser)ss.GetType().GetField("user").GetValue(ss)).screen_name == "alice") { stream = ss; return true; }
                     }
                     return false;
-                }, 30), "user stream");
+                };
+                Assert.True(r.WaitFor(connected, 30), "user stream");
 
                 string text = "@alice stream " + Guid.NewGuid().ToString("N").Substring(0, 8);
                 Assert.Equal(200, f.Call((c, cb) => StubFixture.Login("bob", "bobpass").update(text, c, cb, null)));
                 Assert.True(r.WaitFor(() => ListHasText((ListView)r.Get("lv_replies"), text), 30), "reply by stream");
+
+                // 読めない行のあとの行も読まれ、スタンドインが閉じたストリームにはつなぎ直す
+                ((ArrayList)r.Get("userstream_queue")).Add("Exceeded connection limit for user");
+                before.Add(stream);
+                stream.GetType().GetMethod("Close").Invoke(stream, null);
+                Assert.True(r.WaitFor(connected, 30), "user stream reconnected");
+                text = "@alice again " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Assert.Equal(200, f.Call((c, cb) => StubFixture.Login("bob", "bobpass").update(text, c, cb, null)));
+                Assert.True(r.WaitFor(() => ListHasText((ListView)r.Get("lv_replies"), text), 30), "reply after reconnecting");
             }
             finally
             {
