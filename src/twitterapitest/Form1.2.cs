@@ -600,10 +600,13 @@ namespace twitterapitest
                         ArrayList buffer = SearchUrlNotShorten(txt_status_update.SelectedText);
                         if (buffer.Count > 0)
                         {
+                            // The selection is replaced once, after every URL in it is shortened.
+                            string selected = txt_status_update.SelectedText;
                             for (int counter = 0; counter < buffer.Count; counter++)
                             {
-                                txt_status_update.SelectedText = txt_status_update.SelectedText.Replace(buffer[counter].ToString(), UrlShorten(buffer[counter].ToString()));
+                                selected = selected.Replace(buffer[counter].ToString(), UrlShorten(buffer[counter].ToString()));
                             }
+                            txt_status_update.SelectedText = selected;
                         }
                     }
                     else
@@ -776,9 +779,10 @@ namespace twitterapitest
             catch (Exception)
             {
                 // A send that throws would otherwise leave the box and button disabled for good.
-                // They are re-enabled and false is returned.
+                // They are re-enabled, the failure is shown and false is returned.
                 btn_status_update.Enabled = true;
                 txt_status_update.Enabled = true;
+                StatusPush("送信処理でエラーが発生しました");
             }
 
             return buffer;

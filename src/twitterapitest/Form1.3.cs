@@ -162,6 +162,7 @@ namespace twitterapitest
           timeline_replies.NotReadCountMinus(1);
           StaticTabPageCaptionCheck(1);
         }
+        ((Filter)filter[0]).timeline.Remove(_params.ToString());
         // The unread flag checked next comes from this call only. It is applied to filter[0]'s
         // counter and to static tab 5.
         TimeLineListViewDeleteStatusById(lv_free_keyword, _params.ToString(), out is_not_read);
@@ -220,6 +221,7 @@ namespace twitterapitest
         timeline_replies.NotReadCountMinus(1);
         StaticTabPageCaptionCheck(1);
       }
+      ((Filter)filter[0]).timeline.Remove(_status_id);
       TimeLineListViewDeleteStatusById(lv_free_keyword, _status_id, out is_not_read);
       if (is_not_read)
       {
@@ -912,11 +914,12 @@ namespace twitterapitest
         // this order: the file part header, the raw file, then the remaining form fields ending
         // with the closing boundary.
         req.ContentLength = content_header_secret.Length + b_content.Length + content_header.Length;
-        Stream newStream = req.GetRequestStream();
-        newStream.Write(content_header_secret, 0, content_header_secret.Length);
-        newStream.Write(b_content, 0, b_content.Length);
-        newStream.Write(content_header, 0, content_header.Length);
-        newStream.Close();
+        using (Stream newStream = req.GetRequestStream())
+        {
+          newStream.Write(content_header_secret, 0, content_header_secret.Length);
+          newStream.Write(b_content, 0, b_content.Length);
+          newStream.Write(content_header, 0, content_header.Length);
+        }
 
         // レ スポンスの受信
         using (var resHttp = (HttpWebResponse)req.GetResponse())
@@ -937,6 +940,7 @@ namespace twitterapitest
         if (res != null)
         {
           StatusPush("画像の投稿に失敗しました(" + res.StatusCode + ")");
+          res.Close();
         }
         else
         {
@@ -1077,6 +1081,7 @@ namespace twitterapitest
           {
             StatusPush("URL を開けません");
           }
+          oufrm.Dispose();
         }
         u.Clear();
       }
@@ -1122,9 +1127,11 @@ namespace twitterapitest
     /// <param name="_search_str">検索キーワード</param>
     public void SearchByGoogle(string _search_str, string _cc)
     {
-      // EscapeUriString leaves '#', ':' and '@' as they are, so they are replaced by hand
+      // EscapeUriString leaves '#', ':', '@', '&' and '+' as they are, so they are replaced by hand
       // afterwards. Escaping has to come first, or the '%' in "%23" would itself be escaped.
       string search_str = Uri.EscapeUriString(_search_str);
+      search_str = search_str.Replace("&", "%26");
+      search_str = search_str.Replace("+", "%2B");
       search_str = search_str.Replace("#", "%23");
       search_str = search_str.Replace(":", "%3A");
       search_str = search_str.Replace("@", "%40");

@@ -709,12 +709,16 @@ namespace twitterapitest
                     conv.Save(("icon_cache\\" + icon_name));
                     if (File.Exists(("icon_cache\\" + icon_name)))
                     {
-                        ((Form1.UserIconList)(((System.Collections.ArrayList)_params)[0]))[((System.Collections.ArrayList)_params)[1].ToString(), icon_name].icon = new System.Drawing.Bitmap(System.Drawing.Image.FromFile(("icon_cache\\" + icon_name)));
-                        if ((((System.Collections.ArrayList)_params)[1].ToString() == this.my_data.screen_name))
+                        // Copies are kept, and the file is released, so a later refresh can replace it.
+                        using (System.Drawing.Image cache_image = System.Drawing.Image.FromFile(("icon_cache\\" + icon_name)))
                         {
-                            // Runs on a worker thread, so updating the form's own icon has to go
-                            // through Invoke.
-                            this.Invoke(new ReplaceMyIconImageDelegate(this.ReplaceMyIconImage), System.Drawing.Image.FromFile(("icon_cache\\" + icon_name)));
+                            ((Form1.UserIconList)(((System.Collections.ArrayList)_params)[0]))[((System.Collections.ArrayList)_params)[1].ToString(), icon_name].icon = new System.Drawing.Bitmap(cache_image);
+                            if ((((System.Collections.ArrayList)_params)[1].ToString() == this.my_data.screen_name))
+                            {
+                                // Runs on a worker thread, so updating the form's own icon has to go
+                                // through Invoke.
+                                this.Invoke(new ReplaceMyIconImageDelegate(this.ReplaceMyIconImage), new System.Drawing.Bitmap(cache_image));
+                            }
                         }
                     }
                     conv.Dispose();

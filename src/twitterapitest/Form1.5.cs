@@ -323,6 +323,8 @@ namespace twitterapitest
 						reload_reply_timeline = false;
 					}
 					catch (System.Exception) {
+						// The shared list is emptied, so the next fetch does not add these again.
+						atl.Clear();
 					}
 					finally {
 						if (DateTime.Now > next_time.Add (new TimeSpan(0, 0, options.get_reply_interval * 10)) && options.get_reply_count_first > 0) {

@@ -173,6 +173,7 @@ namespace twitterapitest
 					}
 				}
 			}
+			dlg.Dispose();
 		}
 
 		private void ApplyOption(OptionSet _option)
