@@ -789,11 +789,13 @@ namespace twitterapitest
 		#region 非表示設定
 		private void popup_tl_user_hidden_status_Click(object sender, System.EventArgs e)
 		{
-            // No selection check. It expects at least one selected item.
-            int index = userlist.Search(popup_source_listview.SelectedItems[0].SubItems[1].Text);
-			if (index >= 0)
+			if (popup_source_listview.SelectedItems.Count > 0)
 			{
-				((TwitterUserData.TwitterUserInfo)userlist.user_list[index]).visible = false;
+				int index = userlist.Search(popup_source_listview.SelectedItems[0].SubItems[1].Text);
+				if (index >= 0)
+				{
+					((TwitterUserData.TwitterUserInfo)userlist.user_list[index]).visible = false;
+				}
 			}
 		}
 		#endregion

@@ -48,7 +48,7 @@ namespace twitterapitest
 
             if (keyData == (Keys.D8 | Keys.Control))
             {
-                if (tab_timeline.TabCount >= 7) this.tab_timeline.SelectedIndex = 7;
+                if (tab_timeline.TabCount >= 8) this.tab_timeline.SelectedIndex = 7;
                 return true;
             }
             if (keyData == (Keys.D9 | Keys.Control))
