@@ -343,5 +343,103 @@ namespace twitterapitest.Tests
                 r.Close();
             }
         }
+
+        [Fact]
+        public void ListKeysLeaveOnlyTheTargetRowSelected()
+        {
+            // 発言 6 件と DM 4 件だけが一覧に残るようにし、どれも未読で始まる
+            FormTests.SaveLogin("alice", "alicepass");
+            OptionSet o = new OptionSet("data_files\\options.xml");
+            o.get_timeline_interval = 600;
+            o.using_noread = true;
+            o.notify_timeline.list_log_count = 6;
+            o.notify_directmessage.list_log_count = 4;
+            Assert.True(o.Save());
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] z = new string[3];
+            lock (f.Server.state)
+            {
+                StubUser alice = f.Server.state.Find("alice");
+                StubUser bob = f.Server.state.Find("bob");
+                // アリスをフォローする、頭文字が同じ 3 人 (ユーザーリストの名前順で最後に並ぶ)
+                for (int i = 0; i < 3; i++)
+                {
+                    StubUser u = new StubUser();
+                    u.id = 1000 + f.Server.state.NewId();
+                    u.screen_name = z[i] = "z" + tag + "abc"[i];
+                    u.password = "zpass";
+                    u.name = "Z";
+                    u.following.Add(alice);
+                    f.Server.state.users.Add(u);
+                }
+                for (int i = 0; i < 6; i++) f.Server.state.Post(bob, "keys " + tag + " " + i, null);
+                for (int i = 0; i < 4; i++)
+                {
+                    StubDM d = new StubDM();
+                    d.id = f.Server.state.NewId();
+                    d.sender = bob;
+                    d.recipient = alice;
+                    d.text = "keys dm " + tag + " " + i;
+                    d.created = DateTime.UtcNow;
+                    f.Server.state.dms.Add(d);
+                }
+            }
+
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                // rows の行だけを選んでから key を押し、選ばれている行を返す
+                Func<ListView, int[], Keys, string> press = (lv, rows, key) => r.Ui(() =>
+                {
+                    foreach (ListViewItem item in lv.Items) item.Selected = Array.IndexOf(rows, item.Index) >= 0;
+                    Raise(lv, "OnKeyDown", new KeyEventArgs(key));
+                    string sel = "";
+                    foreach (int i in lv.SelectedIndices) sel += (sel == "" ? "" : ",") + i;
+                    return sel;
+                });
+                Func<ListView, string, int, bool> filled = (lv, prefix, n) =>
+                {
+                    if (lv.Items.Count != n) return false;
+                    foreach (ListViewItem item in lv.Items) if (!item.SubItems[6].Text.StartsWith(prefix)) return false;
+                    return true;
+                };
+
+                // ホームタイムライン。行 0～5 が未読で始まり、選んだ先頭の行が既読になる
+                ListView tl = (ListView)r.Get("lv_friend_tl");
+                Assert.True(r.WaitFor(() => filled(tl, "keys " + tag, 6), 30));
+                Assert.Equal("2", press(tl, new int[] { 3, 4, 5 }, Keys.Up | Keys.Control));  // 上の未読
+                Assert.Equal("0", press(tl, new int[] { 2, 4, 5 }, Keys.Next));               // 最初の未読
+                Assert.Equal("5", press(tl, new int[] { 1, 2, 3 }, Keys.Prior));              // 最後の未読
+                Assert.Equal("1", press(tl, new int[] { 2, 4, 5 }, Keys.Up));
+                Assert.Equal("2", press(tl, new int[] { 1, 3, 4 }, Keys.Down));
+
+                // ダイレクトメッセージ。Page Up は最後の未読へ
+                ListView dm = (ListView)r.Get("lv_directmessage");
+                Assert.True(r.WaitFor(() => filled(dm, "keys dm " + tag, 4), 30));
+                Assert.Equal("3", press(dm, new int[] { 0, 1, 2 }, Keys.Prior));
+
+                // ユーザーリストを名前順にし、最後から 2 番目で頭文字を打つと最後の行へ
+                ListView ul = (ListView)r.Get("lv_user_list");
+                Assert.True(r.WaitFor(() =>
+                {
+                    int n = 0;
+                    foreach (ListViewItem item in ul.Items) if (Array.IndexOf(z, item.SubItems[1].Text) >= 0) n++;
+                    return n == 3;
+                }, 30));
+                string last = r.Ui(() =>
+                {
+                    ((ToolStripMenuItem)r.Get("popup_user_sort_name")).PerformClick();
+                    int n = ul.Items.Count;
+                    Assert.Equal(z[1], ul.Items[n - 2].SubItems[1].Text);
+                    Assert.Equal((n - 1).ToString(), press(ul, new int[] { n - 2 }, Keys.Z));
+                    return ul.Items[n - 1].SubItems[1].Text;
+                });
+                Assert.Equal(z[2], last);
+            }
+            finally
+            {
+                r.Close();
+            }
+        }
     }
 }
