@@ -345,6 +345,57 @@ namespace twitterapitest.Tests
         }
 
         [Fact]
+        public void TimelineMenuUnfollowsTheAuthorOfARetweet()
+        {
+            FormTests.SaveLogin("alice", "alicepass");
+            string text = "unfollow " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            StubUser alice, bob, carol;
+            StubStatus posted;
+            // 相互フォローの carol が、同じく相互フォローの bob の発言をリツイートする
+            lock (f.Server.state)
+            {
+                alice = f.Server.state.Find("alice");
+                bob = f.Server.state.Find("bob");
+                carol = f.Server.state.Find("carol");
+                posted = f.Server.state.Post(bob, text, null);
+                f.Server.state.Post(carol, "RT @bob: " + text, null).retweeted = posted;
+            }
+
+            FormTests.Running r = FormTests.Start();
+            try
+            {
+                ListView lv = (ListView)r.Get("lv_friend_tl");
+                TwitterUserData.TwitterUserList users = (TwitterUserData.TwitterUserList)r.Get("userlist");
+                Func<string, int> stat = id => ((TwitterUserData.TwitterUserInfo)users.user_list[users.Search(id)]).follow_stat;
+                Func<ListViewItem> retweet = () => { foreach (ListViewItem item in lv.Items) if (item.SubItems[10].Text == posted.id.ToString()) return item; return null; };
+                Assert.True(r.WaitFor(() => retweet() != null && retweet().SubItems[5].Text == "3", 30));
+                r.Ui(() =>
+                {
+                    foreach (ListViewItem item in lv.Items) item.Selected = item == retweet();
+                    ContextMenuStrip menu = (ContextMenuStrip)r.Get("popup_timeline");
+                    RightClick(lv);
+                    AnswerNextDialog("フォローを解除する", null);
+                    ((ToolStripMenuItem)r.Get("popup_timeline_follow_")).PerformClick();
+                    menu.Close();
+                    return true;
+                });
+                // 解除は元の発言者 bob に行き、一覧でも bob だけがフォローしていない状態になる
+                lock (f.Server.state)
+                {
+                    Assert.DoesNotContain(bob, alice.following);
+                    Assert.Contains(carol, alice.following);
+                }
+                Assert.Equal(2, r.Ui(() => stat(bob.id.ToString())));
+                Assert.Equal(3, r.Ui(() => stat(carol.id.ToString())));
+            }
+            finally
+            {
+                r.Close();
+                lock (f.Server.state) if (!alice.following.Contains(bob)) alice.following.Add(bob);
+            }
+        }
+
+        [Fact]
         public void ListKeysLeaveOnlyTheTargetRowSelected()
         {
             // 発言 6 件と DM 4 件だけが一覧に残るようにし、どれも未読で始まる
