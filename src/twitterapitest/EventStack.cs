@@ -28,7 +28,7 @@ namespace TwitterTimeLine
                 EV_OTHER
             }
 
-            public EVENTDATA_TYPE deta_type = EVENTDATA_TYPE.EV_OTHER;
+            public EVENTDATA_TYPE data_type = EVENTDATA_TYPE.EV_OTHER;
             public TwitterUser source = new TwitterUser();
             public TwitterUser target = new TwitterUser();
             /// <summary>
@@ -53,9 +53,9 @@ namespace TwitterTimeLine
             {
                 switch (_event["event"].ToString())
                 {
-                    case "favorite": deta_type = EVENTDATA_TYPE.EV_FAVORITES; break;
-                    case "follow": deta_type = EVENTDATA_TYPE.EV_FOLLOW; break;
-                    case "list_member_added": deta_type = EVENTDATA_TYPE.EV_LIST; break;
+                    case "favorite": data_type = EVENTDATA_TYPE.EV_FAVORITES; break;
+                    case "follow": data_type = EVENTDATA_TYPE.EV_FOLLOW; break;
+                    case "list_member_added": data_type = EVENTDATA_TYPE.EV_LIST; break;
                 }
                 if (_event.ContainsKey("source"))
                 {
@@ -71,7 +71,7 @@ namespace TwitterTimeLine
                 {
                     Dictionary<string, object> obj = (Dictionary<string, object>)_event["target_object"];
                     if (obj.ContainsKey("id")) { target_id = TwitterXmlParser.ParseJsonString(obj["id"]); }
-                    if (deta_type == EVENTDATA_TYPE.EV_LIST)
+                    if (data_type == EVENTDATA_TYPE.EV_LIST)
                     {
                         if (obj.ContainsKey("full_name")) { text = TwitterXmlParser.ParseJsonString(obj["full_name"]); }
                         if (obj.ContainsKey("uri")) { url = "http://twitter.com" + TwitterXmlParser.ParseJsonString(obj["uri"]); }
@@ -95,7 +95,7 @@ namespace TwitterTimeLine
             {
                 foreach (EventData e in event_list)
                 {
-                    if (e.deta_type == _event.deta_type && e.source.id == _event.source.id && e.target_id == _event.target_id)
+                    if (e.data_type == _event.data_type && e.source.id == _event.source.id && e.target_id == _event.target_id)
                     {
                         return false;
                     }
@@ -128,7 +128,7 @@ namespace TwitterTimeLine
                 foreach (EventData e in event_list)
                 {
                     xtw.WriteStartElement("event");
-                    xtw.WriteElementString("type", e.deta_type.ToString());
+                    xtw.WriteElementString("type", e.data_type.ToString());
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "target_id", e.target_id);
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "text", e.text);
                     XmlWriterUtil.WriteElementStringIsNotEmpty(xtw, "url", e.url);
@@ -167,7 +167,7 @@ namespace TwitterTimeLine
                     {
                         case "event": e = new EventData(); break;
                         case "type":
-                            try { e.deta_type = (EventData.EVENTDATA_TYPE)Enum.Parse(typeof(EventData.EVENTDATA_TYPE), XmlReaderUtil.ReadAsString(xtr, "")); }
+                            try { e.data_type = (EventData.EVENTDATA_TYPE)Enum.Parse(typeof(EventData.EVENTDATA_TYPE), XmlReaderUtil.ReadAsString(xtr, "")); }
                             catch (ArgumentException) { }
                             break;
                         case "target_id": e.target_id = XmlReaderUtil.ReadAsString(xtr, ""); break;

@@ -47,7 +47,7 @@ namespace twitterapitest {
             this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
             this.popup_timeline_userinfo = new System.Windows.Forms.ToolStripMenuItem();
             this.popup_timeline_follow_menu = new System.Windows.Forms.ToolStripMenuItem();
-            this.popup_timeline_follow_ = new System.Windows.Forms.ToolStripMenuItem();
+            this.popup_timeline_follow = new System.Windows.Forms.ToolStripMenuItem();
             this.popup_timeline_block = new System.Windows.Forms.ToolStripMenuItem();
             this.popup_timeline_report_spam = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator22 = new System.Windows.Forms.ToolStripSeparator();
@@ -267,7 +267,7 @@ namespace twitterapitest {
             this.lb_reply_target = new System.Windows.Forms.Label();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.ファイルFToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.testToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menu_file_option = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator14 = new System.Windows.Forms.ToolStripSeparator();
             this.終了XToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.更新UToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -667,7 +667,7 @@ namespace twitterapitest {
             this.popup_tl_directmessage.ShortcutKeyDisplayString = "Ctrl + D";
             this.popup_tl_directmessage.Size = new System.Drawing.Size(310, 22);
             this.popup_tl_directmessage.Text = "ダイレクトメッセージ(&D)";
-            this.popup_tl_directmessage.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.popup_tl_directmessage.Click += new System.EventHandler(this.popup_tl_directmessage_Click);
             // 
             // toolStripMenuItem5
             // 
@@ -725,7 +725,7 @@ namespace twitterapitest {
             // popup_timeline_follow_menu
             // 
             this.popup_timeline_follow_menu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.popup_timeline_follow_,
+            this.popup_timeline_follow,
             this.popup_timeline_block,
             this.popup_timeline_report_spam});
             this.popup_timeline_follow_menu.Image = global::twitterapitest.Properties.Resources.use_api;
@@ -733,13 +733,13 @@ namespace twitterapitest {
             this.popup_timeline_follow_menu.Size = new System.Drawing.Size(310, 22);
             this.popup_timeline_follow_menu.Text = "フォロー管理(&M)";
             // 
-            // popup_timeline_follow_
+            // popup_timeline_follow
             // 
-            this.popup_timeline_follow_.Image = global::twitterapitest.Properties.Resources.use_api;
-            this.popup_timeline_follow_.Name = "popup_timeline_follow_";
-            this.popup_timeline_follow_.Size = new System.Drawing.Size(250, 22);
-            this.popup_timeline_follow_.Text = "フォローする(&C)";
-            this.popup_timeline_follow_.Click += new System.EventHandler(this.popup_timeline_follow__Click);
+            this.popup_timeline_follow.Image = global::twitterapitest.Properties.Resources.use_api;
+            this.popup_timeline_follow.Name = "popup_timeline_follow";
+            this.popup_timeline_follow.Size = new System.Drawing.Size(250, 22);
+            this.popup_timeline_follow.Text = "フォローする(&C)";
+            this.popup_timeline_follow.Click += new System.EventHandler(this.popup_timeline_follow_Click);
             // 
             // popup_timeline_block
             // 
@@ -2592,20 +2592,20 @@ namespace twitterapitest {
             // ファイルFToolStripMenuItem
             // 
             this.ファイルFToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.testToolStripMenuItem,
+            this.menu_file_option,
             this.toolStripSeparator14,
             this.終了XToolStripMenuItem});
             this.ファイルFToolStripMenuItem.Name = "ファイルFToolStripMenuItem";
             this.ファイルFToolStripMenuItem.Size = new System.Drawing.Size(85, 22);
             this.ファイルFToolStripMenuItem.Text = "ファイル(&F)";
             // 
-            // testToolStripMenuItem
+            // menu_file_option
             // 
-            this.testToolStripMenuItem.Name = "testToolStripMenuItem";
-            this.testToolStripMenuItem.ShortcutKeyDisplayString = "F9";
-            this.testToolStripMenuItem.Size = new System.Drawing.Size(170, 22);
-            this.testToolStripMenuItem.Text = "設定(&O)...";
-            this.testToolStripMenuItem.Click += new System.EventHandler(this.testToolStripMenuItem_Click);
+            this.menu_file_option.Name = "menu_file_option";
+            this.menu_file_option.ShortcutKeyDisplayString = "F9";
+            this.menu_file_option.Size = new System.Drawing.Size(170, 22);
+            this.menu_file_option.Text = "設定(&O)...";
+            this.menu_file_option.Click += new System.EventHandler(this.menu_file_option_Click);
             // 
             // toolStripSeparator14
             // 
@@ -2919,7 +2919,7 @@ namespace twitterapitest {
             this.menu_link_twitter_home.ShortcutKeyDisplayString = "";
             this.menu_link_twitter_home.Size = new System.Drawing.Size(215, 22);
             this.menu_link_twitter_home.Text = "Twitter ホーム(&H)";
-            this.menu_link_twitter_home.Click += new System.EventHandler(this.menu_link_twitter_home_Click2);
+            this.menu_link_twitter_home.Click += new System.EventHandler(this.menu_link_twitter_home_Click);
             // 
             // toolStripMenuItem3
             // 
@@ -3689,7 +3689,7 @@ namespace twitterapitest {
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator16;
         private System.Windows.Forms.ToolStripMenuItem popup_timeline_userinfo;
         private System.Windows.Forms.ToolStripMenuItem popup_timeline_follow_menu;
-        private System.Windows.Forms.ToolStripMenuItem popup_timeline_follow_;
+        private System.Windows.Forms.ToolStripMenuItem popup_timeline_follow;
         private System.Windows.Forms.ToolStripMenuItem popup_timeline_block;
         private System.Windows.Forms.ToolStripMenuItem popup_timeline_report_spam;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator22;
@@ -3905,7 +3905,7 @@ namespace twitterapitest {
         private System.Windows.Forms.Label lb_reply_target;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem ファイルFToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem testToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem menu_file_option;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator14;
         private System.Windows.Forms.ToolStripMenuItem 終了XToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 更新UToolStripMenuItem;

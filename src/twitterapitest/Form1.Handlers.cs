@@ -197,7 +197,7 @@ namespace twitterapitest
 		//*****************************
 		//* メニュー - リンク / ヘルプ
 		//*****************************
-		private void menu_link_twitter_home_Click2(object sender, System.EventArgs e)
+		private void menu_link_twitter_home_Click(object sender, System.EventArgs e)
 		{
 			System.Diagnostics.Process.Start("http://twitter.com/");
 		}
@@ -238,7 +238,7 @@ namespace twitterapitest
 			foreach(Form1.WebLinkList _link in menu_weblink_list){
 				ToolStripMenuItem menu = new ToolStripMenuItem(_link.display_name);
 				menu.ShortcutKeyDisplayString = _link.display_url;
-				menu.Click += new EventHandler(LinkMenuClinkEvent);
+				menu.Click += new EventHandler(LinkMenuClickEvent);
 				menu_link.DropDownItems.Add(menu);
 			}
 		}

@@ -116,7 +116,7 @@ namespace twitterapitest
 		//*****************************
 		//* アイコン・リンク・並び順
 		//*****************************
-		public class UserIcon2 : IconData
+		public class UserIcon : IconData
 		{
 			public string screen_name;
 			public string icon_name;
@@ -132,19 +132,19 @@ namespace twitterapitest
 
 			public UserIconList()
 			{
-				UserIcon2 default_icon = new UserIcon2();
+				UserIcon default_icon = new UserIcon();
 				default_icon.screen_name = "";
 				default_icon.icon_name = "";
 				default_icon.icon = Properties.Resources._default;
 				icon_list.Add(default_icon);
 			}
 
-			public UserIcon2 this[string _screen_name, string _icon_name]
+			public UserIcon this[string _screen_name, string _icon_name]
 			{
 				get{
 					lock(icon_list.SyncRoot){
 						for(int i = 1; i < icon_list.Count; i++){
-							UserIcon2 u = (UserIcon2)icon_list[i];
+							UserIcon u = (UserIcon)icon_list[i];
 							if(u.screen_name == _screen_name && u.icon_name == _icon_name){
 								return u;
 							}
@@ -152,7 +152,7 @@ namespace twitterapitest
 						// 前回までにキャッシュしたアイコンがあれば読み込む
 						if(_icon_name != "" && File.Exists("icon_cache\\" + _icon_name)){
 							try{
-								UserIcon2 u = new UserIcon2();
+								UserIcon u = new UserIcon();
 								u.screen_name = _screen_name;
 								u.icon_name = _icon_name;
 								using(Image img = Image.FromFile("icon_cache\\" + _icon_name)){
@@ -163,12 +163,12 @@ namespace twitterapitest
 							}catch(Exception){
 							}
 						}
-						return (UserIcon2)icon_list[0];
+						return (UserIcon)icon_list[0];
 					}
 				}
 			}
 
-			public void Add(UserIcon2 _icon)
+			public void Add(UserIcon _icon)
 			{
 				icon_list.Add(_icon);
 			}
@@ -177,7 +177,7 @@ namespace twitterapitest
 			{
 				lock(icon_list.SyncRoot){
 					for(int i = icon_list.Count - 1; i >= 1; i--){
-						if(((UserIcon2)icon_list[i]).screen_name == _screen_name && ((UserIcon2)icon_list[i]).icon_name == _icon_name){
+						if(((UserIcon)icon_list[i]).screen_name == _screen_name && ((UserIcon)icon_list[i]).icon_name == _icon_name){
 							icon_list.RemoveAt(i);
 						}
 					}
@@ -467,14 +467,14 @@ namespace twitterapitest
 		private void EventDataAddList(ListView _lv, EventStack.EventData _ev, int _max_count)
 		{
 			string text = _ev.text;
-			if(_ev.deta_type == EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW){
+			if(_ev.data_type == EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW){
 				text = "フォローされました";
-			}else if(_ev.deta_type == EventStack.EventData.EVENTDATA_TYPE.EV_LIST){
+			}else if(_ev.data_type == EventStack.EventData.EVENTDATA_TYPE.EV_LIST){
 				text = _ev.text + " リストに追加されました";
 			}
 			GetUserIcon(icon_list, _ev.source.screen_name, _ev.source.profile_image_url);
 			_lv.Items.Insert(0, new ListViewItem(new string[] {
-				_ev.deta_type.ToString(),
+				_ev.data_type.ToString(),
 				_ev.source.id,
 				_ev.source.screen_name,
 				_ev.source.name,

@@ -418,7 +418,7 @@ namespace twitterapitest
                 // enum names through ToString(), so an unknown type draws no icon.
                 this.draw_point.X = e.Bounds.Right - 18;
                 this.draw_point.Y = e.Bounds.Top + 3;
-                if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES.ToString()) e.Graphics.DrawImage(this.imf_favorites, this.draw_point);
+                if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES.ToString()) e.Graphics.DrawImage(this.img_favorites, this.draw_point);
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.c01, this.draw_point);
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_LIST.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.listed, this.draw_point);
             }
@@ -438,7 +438,7 @@ namespace twitterapitest
                 else e.Graphics.DrawString(e.Item.SubItems[6].Text, font_maintext, fontcolor, this.draw_rect);
                 this.draw_point.X = e.Bounds.Left + 50;
                 this.draw_point.Y = e.Bounds.Top + 18;
-                if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES.ToString()) e.Graphics.DrawImage(this.imf_favorites, this.draw_point);
+                if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES.ToString()) e.Graphics.DrawImage(this.img_favorites, this.draw_point);
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.c01, this.draw_point);
                 else if (e.Item.SubItems[0].Text == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_LIST.ToString()) e.Graphics.DrawImage(twitterapitest.Properties.Resources.listed, this.draw_point);
             }
@@ -714,7 +714,7 @@ namespace twitterapitest
         /// </summary>
         private bool SendUpdate()
         {
-            bool buffer = false;
+            bool sent = false;
 
             try
             {
@@ -771,7 +771,7 @@ namespace twitterapitest
                         {
                             ta_post.update(streamtext, reply_to_id, this, new OAuthTwitter.WebPostRequestCallback(this.StatusUpdateCallback), streamtext);
                         }
-                        buffer = true;
+                        sent = true;
                     }
                 }
 
@@ -785,7 +785,7 @@ namespace twitterapitest
                 StatusPush("送信処理でエラーが発生しました");
             }
 
-            return buffer;
+            return sent;
         }
 
         #endregion

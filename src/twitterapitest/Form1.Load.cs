@@ -38,7 +38,7 @@ namespace twitterapitest
 		private readonly object getretweethistorythread_cs = new object();
 		private readonly object getarchives_cs = new object();
 		private readonly object getfavorites_cs = new object();
-		private readonly object getpublicsearch2_cs = new object();
+		private readonly object getpublicsearch_cs = new object();
 		private readonly object getliststimeline_cs = new object();
 		private readonly object getdmthread_cs = new object();
 		private readonly object getsenddmthread_cs = new object();
@@ -101,7 +101,7 @@ namespace twitterapitest
 		private Image img_oneway2 = Properties.Resources.oneway2;
 		private Image img_protected = Properties.Resources._protected;
 		private Image img_new_user = Properties.Resources.new_user;
-		private Image imf_favorites = Properties.Resources.favorite;
+		private Image img_favorites = Properties.Resources.favorite;
 
 		//*****************************
 		//* カウンタ・状態
@@ -245,7 +245,7 @@ namespace twitterapitest
 			user_stream_message_convert_thread = StartThread(UserStreamMessageConvertThread, options.user_stream_enable);
 			user_stream_delete_convert_thread = StartThread(UserStreamDeleteConvertThread, options.user_stream_enable);
 			user_stream_event_convert_thread = StartThread(UserStreamEventConvertThread, options.user_stream_enable);
-			startup_threads.Add(StartThread(GetPublicSearch2Thread, true));
+			startup_threads.Add(StartThread(GetPublicSearchThread, true));
 			startup_threads.Add(StartThread(GetListsTimelineThread, true));
 			startup_threads.Add(StartThread(GetFollowStatusThread, true));
 			startup_threads.Add(StartThread(StatusbarUpdateThread, true));

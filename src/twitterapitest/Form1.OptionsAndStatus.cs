@@ -85,7 +85,7 @@ namespace twitterapitest
 
 
 #region "Event Handler"
-		private void testToolStripMenuItem_Click(object sender, EventArgs e)
+		private void menu_file_option_Click(object sender, EventArgs e)
 		{
 			ShowOptionDialog();
 		}

@@ -207,10 +207,10 @@ namespace twitterapitest
 			popup_user_follow_mode = true;
 			popup_timeline_follow_menu.Enabled = true;
 			popup_timeline_follow_menu.Text = "フォロー管理(&M)";
-			popup_timeline_follow_.Text = "フォローする(&F)";
+			popup_timeline_follow.Text = "フォローする(&F)";
 			if (src_listview.SelectedItems.Count > 0)
 			{
-				popup_timeline_follow_.Enabled = true;
+				popup_timeline_follow.Enabled = true;
 				// Unfollow is offered only for a single selection. With several selected, the item
 				// always follows, and the click handler skips users who are already followed
 				// (states 1 and 3).
@@ -221,21 +221,21 @@ namespace twitterapitest
 						if (src_listview.SelectedItems[0].SubItems[5].Text == "1" || src_listview.SelectedItems[0].SubItems[5].Text == "3")
 						{
 							popup_user_follow_mode = false;
-							popup_timeline_follow_.Text = "フォローを解除する(&D)";
+							popup_timeline_follow.Text = "フォローを解除する(&D)";
 						}
 					}
 					else
 					{
 						popup_timeline_follow_menu.Text = "それはあなたです！";
 						popup_timeline_follow_menu.Enabled = false;
-						popup_timeline_follow_.Enabled = false;
+						popup_timeline_follow.Enabled = false;
 					}
 				}
 			}
 			else
 			{
 				popup_timeline_follow_menu.Enabled = false;
-				popup_timeline_follow_.Enabled = false;
+				popup_timeline_follow.Enabled = false;
 			}
 
 			if (src_listview.SelectedItems.Count == 1)
@@ -397,7 +397,7 @@ namespace twitterapitest
 		#endregion
 
 		#region DMボタン押下
-		private void toolStripMenuItem1_Click(object sender, EventArgs e)
+		private void popup_tl_directmessage_Click(object sender, EventArgs e)
 		{
 			if(popup_source_listview.SelectedItems.Count == 1)
 			{
@@ -622,7 +622,7 @@ namespace twitterapitest
 		#endregion
 
 		#region フォロー管理のクリックイベント
-		private void popup_timeline_follow__Click(object sender, EventArgs e)
+		private void popup_timeline_follow_Click(object sender, EventArgs e)
 		{
 			if (popup_source_listview.SelectedItems.Count > 0)
 			{

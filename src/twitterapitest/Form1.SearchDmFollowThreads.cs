@@ -23,7 +23,7 @@ namespace twitterapitest
 		/// <summary>
 		/// 公開検索読みだしスレッド
 		/// </summary>
-		private void GetPublicSearch2Thread()
+		private void GetPublicSearchThread()
 		{
 			int get_count = 0;
 			TimeLineAddListDelegate dgl = new TimeLineAddListDelegate(TimeLineAddList);
@@ -35,7 +35,7 @@ namespace twitterapitest
 				if ( (DateTime.Now >= next_tick && options.public_search_interval > 0) || reload_public_search )
 				{
 					// 既にロック開始している場合は待つ
-					System.Threading.Monitor.Enter(getpublicsearch2_cs);
+					System.Threading.Monitor.Enter(getpublicsearch_cs);
 					try
 					{
 						ArrayList retlist;
@@ -160,7 +160,7 @@ namespace twitterapitest
 						// is in finally, a failed or interrupted pass still waits a full interval.
 						next_tick = DateTime.Now.Add(new TimeSpan(0, 0, options.public_search_interval));
 						//ロック解除
-						System.Threading.Monitor.Exit(getpublicsearch2_cs);
+						System.Threading.Monitor.Exit(getpublicsearch_cs);
 					}
 
 				}

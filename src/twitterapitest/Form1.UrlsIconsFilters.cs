@@ -624,14 +624,14 @@ namespace twitterapitest
                 }
                 if ((_image_uri != ""))
                 {
-                    Form1.UserIcon2 user_icon_wait_for_download = new Form1.UserIcon2();
+                    Form1.UserIcon user_icon_wait_for_download = new Form1.UserIcon();
                     user_icon_wait_for_download.screen_name = _screen_name;
                     user_icon_wait_for_download.icon_name = await_icon_name;
                     user_icon_wait_for_download.icon = global::twitterapitest.Properties.Resources._default;
                     // A placeholder is added before the thread starts, so repeated calls hit the
                     // cache instead of starting more downloads while one is running.
                     _icon_list.icon_list.Add(user_icon_wait_for_download);
-                    Thread download_thread = new Thread(new ParameterizedThreadStart(this.IconDownloadThread2));
+                    Thread download_thread = new Thread(new ParameterizedThreadStart(this.IconDownloadThread));
                     download_thread.Start(new System.Collections.ArrayList(new object[] {
                                 _icon_list,
                                 _screen_name,
@@ -643,7 +643,7 @@ namespace twitterapitest
             {
             }
             // With an empty URL or an exception, the default icon in slot 0 is returned.
-            return ((Form1.UserIcon2)(_icon_list.icon_list[0])).icon;
+            return ((Form1.UserIcon)(_icon_list.icon_list[0])).icon;
         }
         
         private System.Drawing.Image GetUserIconForced(Form1.UserIconList _icon_list, string _screen_name, string _image_uri)
@@ -656,12 +656,12 @@ namespace twitterapitest
                     // The cached entry is replaced with a placeholder and downloaded again, even
                     // when it is already present.
                     _icon_list.Remove(_screen_name, await_icon_name);
-                    Form1.UserIcon2 user_icon_wait_for_download = new Form1.UserIcon2();
+                    Form1.UserIcon user_icon_wait_for_download = new Form1.UserIcon();
                     user_icon_wait_for_download.screen_name = _screen_name;
                     user_icon_wait_for_download.icon_name = await_icon_name;
                     user_icon_wait_for_download.icon = global::twitterapitest.Properties.Resources._default;
                     _icon_list.Add(user_icon_wait_for_download);
-                    Thread download_thread = new Thread(new ParameterizedThreadStart(this.IconDownloadThread2));
+                    Thread download_thread = new Thread(new ParameterizedThreadStart(this.IconDownloadThread));
                     download_thread.Start(new System.Collections.ArrayList(new object[] {
                                 _icon_list,
                                 _screen_name,
@@ -672,14 +672,14 @@ namespace twitterapitest
             catch (Exception )
             {
             }
-            return ((Form1.UserIcon2)(_icon_list.icon_list[0])).icon;
+            return ((Form1.UserIcon)(_icon_list.icon_list[0])).icon;
         }
         
         /// <summary>
         /// Thread body. Parameters are an ArrayList of [icon list, screen name, image URL]. Every
         /// failure is swallowed, leaving the placeholder icon in place.
         /// </summary>
-        private void IconDownloadThread2(object _params)
+        private void IconDownloadThread(object _params)
         {
             WebClient wc = new WebClient();
             try
@@ -1122,7 +1122,7 @@ namespace twitterapitest
         }
         #endregion
         
-        public void LinkMenuClinkEvent(object sender, System.EventArgs e)
+        public void LinkMenuClickEvent(object sender, System.EventArgs e)
         {
             foreach (Form1.WebLinkList _link in menu_weblink_list)
             {

@@ -682,9 +682,9 @@ namespace twitterapitest
 				TwitterTimeLine.EventStack.EventData eventData = new TwitterTimeLine.EventStack.EventData(work_data);
 				// An event is listed only when its type is enabled in the options and it did not
 				// come from the user's own account.
-				if (((options.user_stream_get_favorite == true) && (eventData.deta_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES)) ||
-					((options.user_stream_get_follow == true) && (eventData.deta_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW)) ||
-					((options.user_stream_get_listed == true) && (eventData.deta_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_LIST))
+				if (((options.user_stream_get_favorite == true) && (eventData.data_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES)) ||
+					((options.user_stream_get_follow == true) && (eventData.data_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW)) ||
+					((options.user_stream_get_listed == true) && (eventData.data_type == TwitterTimeLine.EventStack.EventData.EVENTDATA_TYPE.EV_LIST))
 					)
 				{
 					//add

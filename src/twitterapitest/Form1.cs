@@ -812,7 +812,7 @@ namespace twitterapitest
 				if(e.Item.SubItems[17].Text == "o"){
 					draw_point.X = e.Bounds.Right - 18;
 					draw_point.Y = e.Bounds.Top + 3;
-					e.Graphics.DrawImage(imf_favorites, draw_point);
+					e.Graphics.DrawImage(img_favorites, draw_point);
 				}
 			}else{
 				// 発言する日付の表示
@@ -830,7 +830,7 @@ namespace twitterapitest
 				if(e.Item.SubItems[17].Text == "o"){
 					draw_point.X = e.Bounds.Left + 50;
 					draw_point.Y = e.Bounds.Top + 18;
-					e.Graphics.DrawImage(imf_favorites, draw_point);
+					e.Graphics.DrawImage(img_favorites, draw_point);
 				}
 				
 				// つぶやきの表示

@@ -174,7 +174,7 @@ namespace twitterapitest.Tests
             Assert.True(o.Save());
             EventStack log = new EventStack();
             EventStack.EventData ev = new EventStack.EventData();
-            ev.deta_type = EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW;
+            ev.data_type = EventStack.EventData.EVENTDATA_TYPE.EV_FOLLOW;
             ev.source.id = dave.id.ToString();
             ev.source.screen_name = dave.screen_name;
             ev.source.name = dave.name;
@@ -375,7 +375,7 @@ namespace twitterapitest.Tests
                     ContextMenuStrip menu = (ContextMenuStrip)r.Get("popup_timeline");
                     RightClick(lv);
                     AnswerNextDialog("フォローを解除する", null);
-                    ((ToolStripMenuItem)r.Get("popup_timeline_follow_")).PerformClick();
+                    ((ToolStripMenuItem)r.Get("popup_timeline_follow")).PerformClick();
                     menu.Close();
                     return true;
                 });

@@ -244,7 +244,7 @@ namespace twitterapitest.Tests
             EventStack r = new EventStack();
             r.Load(path);
             EventStack.EventData e = (EventStack.EventData)r.event_list[1];
-            Assert.Equal(EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES, e.deta_type);
+            Assert.Equal(EventStack.EventData.EVENTDATA_TYPE.EV_FAVORITES, e.data_type);
             Assert.Equal("2", e.source.id);
             Assert.Equal("t100", e.text);
             Assert.False(r.Add(Event("favorite", "2", "100")));
