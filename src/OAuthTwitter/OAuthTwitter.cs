@@ -212,7 +212,7 @@ namespace OAuthTwitter
             // The post values were moved into the query above so they are part of the uri signed
             // here. The method name passed must equal req.Method set below, or the signature will
             // not match the request.
-            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, ((Method)_method).ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
+            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, _method.ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
             normParams += "&oauth_signature=" + System.Web.HttpUtility.UrlEncode(sig);
 
             //SucketExceptionになることがあり、再接続したいのでURLをインチキPOSTにする
@@ -239,7 +239,7 @@ namespace OAuthTwitter
             HttpWebRequest req = System.Net.WebRequest.Create(normUrl + normParams) as HttpWebRequest;
 
             // This must stay the same name that was passed to GenerateSignature above.
-            req.Method = ((Method)_method).ToString();
+            req.Method = _method.ToString();
             // The body is sent right after the headers instead of waiting for a 100 Continue
             // reply. Servers that do not handle that handshake answer it with 417.
             req.ServicePoint.Expect100Continue = false;
@@ -299,7 +299,7 @@ namespace OAuthTwitter
 
 
 
-            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, ((Method)method).ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
+            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, method.ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
             normParams += "&oauth_signature=" + System.Web.HttpUtility.UrlEncode(sig);
 
             //SucketExceptionになることがあり、再接続したいのでURLをインチキPOSTにする
@@ -319,7 +319,7 @@ namespace OAuthTwitter
             //本文作成
             HttpWebRequest req = System.Net.WebRequest.Create(normUrl + normParams) as HttpWebRequest;
 
-            req.Method = ((Method)method).ToString();
+            req.Method = method.ToString();
             req.ServicePoint.Expect100Continue = false;
             req.Timeout = 20000;
 
@@ -472,7 +472,7 @@ namespace OAuthTwitter
             string normUrl;
             string normParams;
 
-            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, ((Method)method).ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
+            string sig = GenerateSignature(uri, this.ConsumerKey, this.ConsumerSecret, this.Token, this.TokenSecret, method.ToString(), timeStamp, nonce, oauth_verifier, out normUrl, out normParams);
             normParams += "&oauth_signature=" + System.Web.HttpUtility.UrlEncode(sig);
 
             //SucketExceptionになることがあり、再接続したいのでURLをインチキPOSTにする
@@ -492,7 +492,7 @@ namespace OAuthTwitter
             //本文作成
             HttpWebRequest req = System.Net.WebRequest.Create(normUrl + normParams) as HttpWebRequest;
             
-            req.Method = ((Method)method).ToString();
+            req.Method = method.ToString();
             req.ServicePoint.Expect100Continue = false;
             req.Timeout = 20000;
             

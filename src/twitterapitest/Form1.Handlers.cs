@@ -235,7 +235,7 @@ namespace twitterapitest
 			while(menu_link.DropDownItems.Count > top){
 				menu_link.DropDownItems.RemoveAt(top);
 			}
-			foreach(Form1.WebLinkList _link in menu_weblink_list){
+			foreach(WebLinkList _link in menu_weblink_list){
 				ToolStripMenuItem menu = new ToolStripMenuItem(_link.display_name);
 				menu.ShortcutKeyDisplayString = _link.display_url;
 				menu.Click += new EventHandler(LinkMenuClickEvent);

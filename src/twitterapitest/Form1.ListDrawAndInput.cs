@@ -727,11 +727,11 @@ namespace twitterapitest
                         // Modes 0 to 2 append " " + the trimmed footer. A 130-character text plus
                         // a 10-character footer becomes 141, which is over 140, so nothing is
                         // sent.
-                        case 0: if (options.footer.Length > 0) streamtext = txt_status_update.Text.TrimEnd() + " " + options.footer.Trim(); else streamtext = txt_status_update.Text.TrimEnd(); break;
+                        case (Int32)TWEETS_MODE.MODE_NORMAL: if (options.footer.Length > 0) streamtext = txt_status_update.Text.TrimEnd() + " " + options.footer.Trim(); else streamtext = txt_status_update.Text.TrimEnd(); break;
                         case 1: if (options.footer.Length > 0) streamtext = txt_status_update.Text.TrimEnd() + " " + options.footer.Trim(); else streamtext = txt_status_update.Text.TrimEnd(); break;
                         case 2: if (options.footer.Length > 0) streamtext = txt_status_update.Text.TrimEnd() + " " + options.footer.Trim(); else streamtext = txt_status_update.Text.TrimEnd(); break;
                         case 3: streamtext = txt_status_update.Text.TrimEnd(); break;
-                        case 4: streamtext = txt_status_update.Text.TrimEnd(); break;
+                        case (Int32)TWEETS_MODE.MODE_TWITTERPIC: streamtext = txt_status_update.Text.TrimEnd(); break;
                         case 5: streamtext = txt_status_update.Text.TrimEnd(); break;
                         case 6: streamtext = txt_status_update.Text.TrimEnd(); break;
                         default: streamtext = txt_status_update.Text.TrimEnd(); break;

@@ -117,7 +117,7 @@ namespace twitterapitest
 		private DateTime launch_time = DateTime.Now;
 		private int tsukasa_flag = 0;
 		private bool cancel_end = false;				// true なら終了時に保存しない
-		private int tweets_mode = 0;
+		private int tweets_mode = (Int32)TWEETS_MODE.MODE_NORMAL;
 		private string reply_to_id = "";
 		private string directmessage_to = "";
 		private string twitpic_image_path = "";

@@ -499,7 +499,7 @@ namespace twitterapitest
       {
         // This resets every piece of compose state back to normal tweet mode. Any exception during
         // the reset is ignored.
-        tweets_mode = 0;
+        tweets_mode = (Int32)TWEETS_MODE.MODE_NORMAL;
         pn_reply_info.Visible = false;
         pn_twitpic_info.Visible = false;
         btn_status_update.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -539,7 +539,7 @@ namespace twitterapitest
 
       switch (tweets_mode)
       {
-      case 0: // 通常発言
+      case (Int32)TWEETS_MODE.MODE_NORMAL: // 通常発言
         if (options.footer.Length > 0)
         {
           // A non-empty footer is charged its length plus one separator character. For example,
@@ -565,7 +565,7 @@ namespace twitterapitest
       case 3: // ダイレクトメッセージ
         break;
 
-      case 4:
+      case (Int32)TWEETS_MODE.MODE_TWITTERPIC:
         break;
 
       case 5: // Retweet

@@ -362,9 +362,9 @@ namespace twitterapitest
         {
             // Reads the current extended style and ORs in the double-buffer bit, so extended
             // styles already set on the control are kept.
-            int _style = Form1.NativeMethods.SendMessage(_listview.Handle, LVM_GETEXTENDEDLISTVIEWSTYLE, 0, ((System.IntPtr)(0)));
+            int _style = NativeMethods.SendMessage(_listview.Handle, LVM_GETEXTENDEDLISTVIEWSTYLE, 0, IntPtr.Zero);
             _style = (_style | LVS_EX_DOUBLEBUFFER);
-            Form1.NativeMethods.SendMessage(_listview.Handle, LVM_SETEXTENDEDLISTVIEWSTYLE, 0, ((System.IntPtr)(_style)));
+            NativeMethods.SendMessage(_listview.Handle, LVM_SETEXTENDEDLISTVIEWSTYLE, 0, (IntPtr)_style);
         }
         #endregion
         
@@ -611,7 +611,7 @@ namespace twitterapitest
             return _screen_name;
         }
         
-        private System.Drawing.Image GetUserIcon(Form1.UserIconList _icon_list, string _screen_name, string _image_uri)
+        private System.Drawing.Image GetUserIcon(UserIconList _icon_list, string _screen_name, string _image_uri)
         {
             try
             {
@@ -624,7 +624,7 @@ namespace twitterapitest
                 }
                 if ((_image_uri != ""))
                 {
-                    Form1.UserIcon user_icon_wait_for_download = new Form1.UserIcon();
+                    UserIcon user_icon_wait_for_download = new UserIcon();
                     user_icon_wait_for_download.screen_name = _screen_name;
                     user_icon_wait_for_download.icon_name = await_icon_name;
                     user_icon_wait_for_download.icon = global::twitterapitest.Properties.Resources._default;
@@ -643,10 +643,10 @@ namespace twitterapitest
             {
             }
             // With an empty URL or an exception, the default icon in slot 0 is returned.
-            return ((Form1.UserIcon)(_icon_list.icon_list[0])).icon;
+            return ((UserIcon)(_icon_list.icon_list[0])).icon;
         }
         
-        private System.Drawing.Image GetUserIconForced(Form1.UserIconList _icon_list, string _screen_name, string _image_uri)
+        private System.Drawing.Image GetUserIconForced(UserIconList _icon_list, string _screen_name, string _image_uri)
         {
             try
             {
@@ -656,7 +656,7 @@ namespace twitterapitest
                     // The cached entry is replaced with a placeholder and downloaded again, even
                     // when it is already present.
                     _icon_list.Remove(_screen_name, await_icon_name);
-                    Form1.UserIcon user_icon_wait_for_download = new Form1.UserIcon();
+                    UserIcon user_icon_wait_for_download = new UserIcon();
                     user_icon_wait_for_download.screen_name = _screen_name;
                     user_icon_wait_for_download.icon_name = await_icon_name;
                     user_icon_wait_for_download.icon = global::twitterapitest.Properties.Resources._default;
@@ -672,7 +672,7 @@ namespace twitterapitest
             catch (Exception )
             {
             }
-            return ((Form1.UserIcon)(_icon_list.icon_list[0])).icon;
+            return ((UserIcon)(_icon_list.icon_list[0])).icon;
         }
         
         /// <summary>
@@ -712,7 +712,7 @@ namespace twitterapitest
                         // Copies are kept, and the file is released, so a later refresh can replace it.
                         using (System.Drawing.Image cache_image = System.Drawing.Image.FromFile(("icon_cache\\" + icon_name)))
                         {
-                            ((Form1.UserIconList)(((System.Collections.ArrayList)_params)[0]))[((System.Collections.ArrayList)_params)[1].ToString(), icon_name].icon = new System.Drawing.Bitmap(cache_image);
+                            ((UserIconList)(((System.Collections.ArrayList)_params)[0]))[((System.Collections.ArrayList)_params)[1].ToString(), icon_name].icon = new System.Drawing.Bitmap(cache_image);
                             if ((((System.Collections.ArrayList)_params)[1].ToString() == this.my_data.screen_name))
                             {
                                 // Runs on a worker thread, so updating the form's own icon has to go
@@ -1047,7 +1047,7 @@ namespace twitterapitest
                                 if (((_xml.NodeType == XmlNodeType.EndElement) 
                                             && (_xml.Name == "link")))
                                 {
-                                    Form1.WebLinkList await_link_list = new Form1.WebLinkList(await_name, await_display_url, await_open_url);
+                                    WebLinkList await_link_list = new WebLinkList(await_name, await_display_url, await_open_url);
                                     // A duplicate link, judged by WebLinkList equality, is
                                     // skipped, and the first one in the file is kept.
                                     if (link_list.Contains(await_link_list))
@@ -1108,7 +1108,7 @@ namespace twitterapitest
             save_me.Formatting = Formatting.Indented;
             save_me.WriteStartDocument(true);
             save_me.WriteStartElement("links");
-            foreach (Form1.WebLinkList _link in _link_list)
+            foreach (WebLinkList _link in _link_list)
             {
                 save_me.WriteStartElement("link");
                 save_me.WriteElementString("name", _link.display_name);
@@ -1124,7 +1124,7 @@ namespace twitterapitest
         
         public void LinkMenuClickEvent(object sender, System.EventArgs e)
         {
-            foreach (Form1.WebLinkList _link in menu_weblink_list)
+            foreach (WebLinkList _link in menu_weblink_list)
             {
                 // The clicked item is matched by its text and shortcut display string against the
                 // name and display URL. The first match is opened.
